@@ -1,0 +1,23 @@
+using System;
+
+namespace PritaRia
+{
+    public class Field
+    {
+        public Guid ID;
+        public string Field_Code;
+        public string Name;
+        public bool Enabled;
+        public string Location;
+        public Guid LastModifiedBy;
+        public Guid FarmID;
+        public Guid Supplier;
+        public decimal Acreage;
+        public string ExternalCode;
+
+        public Field()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+namespace PritaRia
+{
+    public class Haulier_Manifest
+    {
+        public Guid ID;
+        public int ManifestNumber;
+        public Guid Supplier;
+        public DateTime DespatchDate;
+        public string VehicleReg;
+        public string Trailer;
+        public bool Despatched;
+        public DateTime LastModified;
+        public Guid LastModifiedBy;
+        public bool KeysOnHook;
+        public bool UnitPresent;
+        public bool TrailerClean;
+        public DateTime TimeLoaded;
+        public bool TrailerTemperatureSet;
+        public decimal TrailerTemperatureSetTo;
+        public decimal ProduceTemperature;
+        public string Comments;
+        public decimal Rate;
+        public byte[] Signature;
+
+        public Haulier_Manifest()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace PritaRia
+{
+    public class Job_Roles
+    {
+        public Guid ID;
+        public string Name;
+        public string Description;
+        public DateTime LastModified;
+        public Guid LastModifiedBy;
+        public bool Enabled;
+
+        public Job_Roles()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace PritaRia
+{
+    public class Logs_PackagingStock
+    {
+        public Guid ID;
+        public Guid BatchID;
+        public decimal Quantity;
+        public Guid EventType;
+        public string Event;
+        public string Notes;
+        public Guid EnteredBy;
+        public DateTime EnteredDate;
+        public Guid Pallet;
+        public decimal TransactionValue;
+        public Guid ProductionOrder;
+        public string Reason;
+
+        public Logs_PackagingStock()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace PritaRia
+{
+    public class Logs_TrayPalletStock
+    {
+        public Guid ID;
+        public Guid Pallet;
+        public Guid Tray;
+        public string Message;
+        public string Message_Additional;
+        public int Quantity;
+        public Guid EnteredBy;
+        public DateTime EnteredDate;
+
+        public Logs_TrayPalletStock()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace PritaRia
+{
+    public class Mass_Stock_Count
+    {
+        public Guid ID;
+        public Guid ColdStore;
+        public Guid Rack;
+        public Guid Product;
+        public int Quantity;
+        public bool Recounted;
+        public DateTime DateEntered;
+        public Guid EnteredBy;
+        public Guid Customer;
+        public bool Commited;
+        public string Notes;
+        public string DepotDay;
+        public DateTime? DepotDayDate;
+        public decimal ForecastQuantityUsed;
+
+        public Mass_Stock_Count()
+        {
+        }
+
+    }
+}

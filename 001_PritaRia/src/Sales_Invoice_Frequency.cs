@@ -1,0 +1,10 @@
+using System;
+
+namespace PritaRia
+{
+    public class Sales_Invoice_Frequency
+    {
+        public Guid? ID { get; set; }
+        public String Frequency { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace PritaRia
+{
+    public class Settings_Reports
+    {
+        public Guid ID { get; set; }
+        public string Report { get; set; }
+        public string Setting { get; set; }
+        public string Value { get; set; }
+        public bool HasBinary { get; set; }
+        public byte[] Binary { get; set; }
+        public Guid ModifiedBy { get; set; }
+        public DateTime ModifiedDate { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace PritaRia
+{
+    public class Shelf_Life_Required_Headers
+    {
+        public Guid ID;
+        public string HeaderField;
+        public bool Mandatory;
+        public DateTime LastModified;
+        public Guid LastModifiedBy;
+    }
+}

@@ -1,0 +1,6 @@
+namespace PritaRia
+{
+    public class System_Info
+    {
+    }
+}
