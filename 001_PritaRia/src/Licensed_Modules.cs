@@ -9,7 +9,7 @@ namespace PritaRia
     public class Licensed_Modules
     {
         public const string WebAuthHeader = "YOUR_WEB_AUTH_HEADER";
-        private const string LicenseDB_API = "http://licence-service.example";
+        private static string LicenseDB_API => Environment.GetEnvironmentVariable("LORLANEX_LICENCE_SERVER") ?? "http://licence-service.example";
         
         public static bool QA = false;
         public static bool HandHelds = false;

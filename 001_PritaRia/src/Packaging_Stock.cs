@@ -1,5 +1,4 @@
 using System;
-using PritaRia.Printing;
 
 namespace PritaRia
 {

@@ -16,8 +16,6 @@ namespace LorlaNex
 			global::MiteMex.Resource.String.Hello = global::LorlaNex.Resource.String.Hello;
 			global::Core_Details_Android.Resource.String.ApplicationName = global::LorlaNex.Resource.String.ApplicationName;
 			global::Core_Details_Android.Resource.String.Hello = global::LorlaNex.Resource.String.Hello;
-			global::PCLCrypto.Resource.String.ApplicationName = global::LorlaNex.Resource.String.ApplicationName;
-			global::PCLCrypto.Resource.String.Hello = global::LorlaNex.Resource.String.Hello;
 		}
 		
 		public partial class Attribute

@@ -24,7 +24,7 @@ namespace Core_Details_Android
 
             try
             {
-                HMAC hmac = System.Security.Cryptography.HMAC.Create();
+                HMAC hmac = new HMACSHA1();
                 byte[] Data = hmac.ComputeHash(Encoding.Default.GetBytes(Source));
                 Hash_HMAC = ComputeHash(Data);
             }

@@ -9,6 +9,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using MiteMex;
+using User = PritaRia.User;
 using PritaRia;
 using Newtonsoft.Json;
 

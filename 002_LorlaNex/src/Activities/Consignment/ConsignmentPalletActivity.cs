@@ -6,6 +6,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using MiteMex;
+using User = PritaRia.User;
 using PritaRia;
 using Newtonsoft.Json;
 using Android.Runtime;

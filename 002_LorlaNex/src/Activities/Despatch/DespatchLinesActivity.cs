@@ -13,6 +13,7 @@ using Newtonsoft.Json;
 using PritaRia;
 using LorlaNex.Classes;
 using MiteMex;
+using User = PritaRia.User;
 
 namespace LorlaNex.Activities.Despatch
 {
@@ -75,7 +76,7 @@ namespace LorlaNex.Activities.Despatch
 
                     if (D.OrigTrayType != null)
                     {
-                        Tray = TrayType.Load((int)D.OrigTrayType).Name;
+                        Tray = TrayType.Load(D.OrigTrayType.Value).Name;
                     }
                     else
                     {
@@ -84,7 +85,7 @@ namespace LorlaNex.Activities.Despatch
 
                     if (D.OrigPalletType != null)
                     {
-                        PalletType = PritaRia.PalletType.Load((int)D.OrigPalletType).Name;
+                        PalletType = PritaRia.PalletType.Load(D.OrigPalletType.Value).Name;
                     }
                     else
                     {

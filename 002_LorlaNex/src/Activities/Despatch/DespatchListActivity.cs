@@ -12,7 +12,8 @@ using Android.Widget;
 
 using PritaRia;
 using MiteMex;
-using MiteMex.Adapter;
+using User = PritaRia.User;
+using static MiteMex.Adapter;
 using Newtonsoft.Json;
 
 namespace LorlaNex.Activities.Despatch {

@@ -628,7 +628,7 @@ namespace LorlaNex.Activities.Despatch
 
                     if (Pallet.ConsignmentHeader != Guid.Empty)
                     {
-                        Consignment Cons = PritaRia.Consignment.Load(Pallet.ConsignmentHeader);
+                        PritaRia.Consignment Cons = PritaRia.Consignment.Load(Pallet.ConsignmentHeader);
                         Supplier Sup = PritaRia.Supplier.Load(Cons.Supplier);
                         source.Text = Sup.Name;
                     }

@@ -220,7 +220,7 @@ namespace LorlaNex.Activities.PalletDetails
                 Status QAStatus = Status.Load(Pallet.QAStatus);
 
                 Pallet ParentPallet = null;
-                Consignment Consignment = null;
+                PritaRia.Consignment Consignment = null;
                 Supplier Supplier = null;
                 Production_Order Order = null;
                 ColdStore ColdStore = null;
@@ -233,7 +233,7 @@ namespace LorlaNex.Activities.PalletDetails
 
                 if (Pallet.ConsignmentHeader != Guid.Empty)
                 {
-                    Consignment = Consignment.Load(Pallet.ConsignmentHeader);
+                    Consignment = PritaRia.Consignment.Load(Pallet.ConsignmentHeader);
                     Supplier = Supplier.Load(Consignment.Supplier);
                 }
                 else if (Pallet.Production != Guid.Empty)

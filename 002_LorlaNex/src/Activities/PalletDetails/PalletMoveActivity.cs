@@ -123,7 +123,7 @@ namespace LorlaNex.Activities.PalletDetails
                             {
                                 Product Product = Product.Load(this.Pallet.Product);
                                 Status status = Status.Load(this.Pallet.Status);
-                                Consignment Consignment = null;
+                                PritaRia.Consignment Consignment = null;
                                 Supplier Supplier = null;
                                 Production_Order Order = null;
                                 ColdStore ColdStore = null;
@@ -144,7 +144,7 @@ namespace LorlaNex.Activities.PalletDetails
                                 }
                                 if (this.Pallet.ConsignmentHeader != Guid.Empty)
                                 {
-                                    Consignment = Consignment.Load(this.Pallet.ConsignmentHeader);
+                                    Consignment = PritaRia.Consignment.Load(this.Pallet.ConsignmentHeader);
                                     Supplier = Supplier.Load(Consignment.Supplier);
                                 }
                                 else if (this.Pallet.Production != Guid.Empty)

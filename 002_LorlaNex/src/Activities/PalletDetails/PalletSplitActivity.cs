@@ -130,7 +130,7 @@ namespace LorlaNex.Activities.PalletDetails
                                 }
 
                                 var Product = PritaRia.Product.Load(Pallet.Product);
-                                Consignment Consignment = null;
+                                PritaRia.Consignment Consignment = null;
                                 Supplier Supplier = null;
                                 Production_Order Order = null;
                                 ColdStore ColdStore = null;
