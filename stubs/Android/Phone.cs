@@ -61,6 +61,16 @@ namespace AndroidHost
 
         private static string Unescape(string s) => s.Replace("\\'", "'").Replace("\\\"", "\"").Replace("\\n", "\n").Replace("\\@", "@");
 
+        /// <summary>A fresh phone: no activities, dialogs, toasts, crashes or preferences.</summary>
+        public static void Reset()
+        {
+            lock (Stack) Stack.Clear();
+            lock (Dialogs) Dialogs.Clear();
+            lock (Toasts) Toasts.Clear();
+            lock (Crashes) Crashes.Clear();
+            lock (preferences) preferences.Clear();
+        }
+
         public static void Touch() => Interlocked.Exchange(ref lastTouch, Environment.TickCount64);
 
         public static void RunOnUiThread(Action action)
