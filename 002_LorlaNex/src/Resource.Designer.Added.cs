@@ -24,6 +24,7 @@ namespace LorlaNex
 			public const int buttonDespatch = 2131099874;
 			public const int buttonLogOff = 2131099875;
 			public const int buttonPalletBookIn = 2131099876;
+			public const int buttonPalletBookInByPallet = 2131099953;
 			public const int buttonPalletDetails = 2131099877;
 			public const int buttonPalletMove = 2131099878;
 			public const int buttonPalletSplit = 2131099879;

@@ -36,6 +36,8 @@ namespace AndroidHost
         public static readonly List<AlertDialog> Dialogs = new List<AlertDialog>();
         public static readonly List<string> Toasts = new List<string>();
         public static readonly List<Exception> Crashes = new List<Exception>();
+        /// <summary>What the last finished activity handed back: its class, request code, result and data.</summary>
+        public static (Type Activity, int RequestCode, Result Code, Intent Data) LastResult;
 
         public static Activity Top { get { lock (Stack) return Stack.LastOrDefault(); } }
         public static View Content(Activity activity) => activity.Content;
@@ -151,6 +153,7 @@ namespace AndroidHost
             bool wasTop = Top == activity;
             lock (Stack) Stack.Remove(activity);
             Guard(activity.Destroy);
+            LastResult = (activity.GetType(), activity.RequestCode, code, data);
             if (activity.Caller != null && activity.RequestCode >= 0)
                 activity.Caller.PendingResults.Add(() => activity.Caller.Deliver(activity.RequestCode, code, data));
             Activity top = Top;

@@ -46,6 +46,8 @@ namespace LorlaNex.Activities
 
                 Button btnBookInByConsignment = FindViewById<Button>(Resource.Id.buttonPalletBookIn);
                 btnBookInByConsignment.Click += btnPalletBookIn_Click;
+
+                FindViewById<Button>(Resource.Id.buttonPalletBookInByPallet).Click += BookInByPallet;
             }
             catch (Exception ex)
             {

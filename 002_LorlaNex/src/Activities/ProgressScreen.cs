@@ -16,7 +16,7 @@ namespace LorlaNex.Activities
             builder = new AlertDialog.Builder(context);
         }
 
-        public void Show(string message, string title)
+        public void Show(string title, string message)
         {
             Android.Views.LayoutInflater inflater = Android.Views.LayoutInflater.From(LocalContext);
 
