@@ -110,7 +110,7 @@ namespace AndroidHost
             Stopwatch watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < timeoutMs)
             {
-                if (pending == 0 && httpInFlight == 0 && Environment.TickCount64 - Interlocked.Read(ref lastTouch) > 300) return true;
+                if (pending == 0 && httpInFlight == 0 && Environment.TickCount64 - Interlocked.Read(ref lastTouch) > 200) return true;
                 Thread.Sleep(20);
             }
             return false;

@@ -190,11 +190,11 @@ namespace Server
             split["ID"] = System.Guid.NewGuid();
             split["Number"] = db["Pallet"].Max(p => (int)p["Number"]) + 1;
             split["ParentPallet"] = source["ID"];
-            split["OriginalQuanity"] = split["CurrentQuantity"] = quantity;
+            split["OriginalQuanity"] = split["CurrentQuantity"] = Store.Num(quantity);
             split["UsedQuantity"] = 0;
             split["CreatedDate"] = split["LastModifiedDate"] = source["LastModifiedDate"] = DateTime.Now;
             split["LastModifiedBy"] = source["LastModifiedBy"] = q["CurrentUser"];
-            source["CurrentQuantity"] = Store.D(source, "CurrentQuantity") - quantity;
+            source["CurrentQuantity"] = Store.Num(Store.D(source, "CurrentQuantity") - quantity);
             db["Pallet"].Add(split);
             return Json(split);
         }

@@ -36,6 +36,7 @@ namespace Server
         public static Guid Id(JObject r) => G(r, "ID");
         public static Guid G(JObject r, string field) => r[field] == null || r[field].Type == JTokenType.Null ? Guid.Empty : (Guid)r[field];
         public static decimal D(JObject r, string field) => r[field] == null || r[field].Type == JTokenType.Null ? 0 : (decimal)r[field];
+        public static JToken Num(decimal d) => d == decimal.Truncate(d) ? new JValue((long)d) : new JValue(d);
         public static DateTime? T(JObject r, string field) => r[field] == null || r[field].Type == JTokenType.Null ? null : (DateTime?)r[field];
 
         /// <summary>Inserts a record with a new ID (and the next number in numberField) or updates the one with its ID.</summary>
