@@ -183,6 +183,7 @@ namespace LorlaNex.Activities.Consignment
                         AlertBuilder.SetMessage(this.GetString(Resource.String.Msg_PalletSplitToHigh));
                         AlertBuilder.Show();
                     });
+                    return;
                 }
 
                 //Harvest date cannot be higher than current date
