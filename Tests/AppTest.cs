@@ -16,7 +16,7 @@ namespace Tests
             Phone.Reset();
         }
 
-        protected string Do(string line) { string s = Device.Do(line); System.IO.File.AppendAllText("/tmp/screens.log", "> " + line + "\n" + s); return s; }
+        protected string Do(string line) => Device.Do(line);
 
         /// <summary>Starts the app behind the licence check: codes stored and looked up a moment ago, address already set.</summary>
         protected string Start()

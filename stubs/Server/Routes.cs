@@ -274,7 +274,7 @@ namespace Server
             if (header != null) return Json(header);
             header = db.Save("PreDespatch", new JObject
             {
-                ["Despatch"] = despatchId, ["Customer"] = despatch["Customer"], ["SalesOrder"] = despatch["SalesOrder"],
+                ["Despatch"] = despatchId, ["Customer"] = despatch["Customer"], ["SalesOrder"] = despatch["SalesOrder"] ?? System.Guid.Empty,
                 ["LastModifiedBy"] = user, ["LastModified"] = DateTime.Now
             }.ToString(), "Number");
             foreach (JObject line in db["DespatchDetail"].Where(d => Store.G(d, "HeaderID") == despatchId).ToList())

@@ -162,12 +162,15 @@ namespace LorlaNex.Activities.Despatch
             {
                 bool allPalletsLoaded = true;
                 int intLocation = 1;
+                ManualResetEventSlim mreLocation = new ManualResetEventSlim(false);
 
                 this.RunOnUiThread(new Action(() =>
                 {
                     NumberPicker numLocation = FindViewById<NumberPicker>(Resource.Id.despatchpallet_location);
                     intLocation = numLocation.Value;
+                    mreLocation.Set();
                 }));
+                mreLocation.Wait();
 
                 Despatch_Pallet Despatch_Pallet = new Despatch_Pallet();
                 Despatch_Pallet.LineID = DespatchDetail.ID;
@@ -410,7 +413,7 @@ namespace LorlaNex.Activities.Despatch
                             return false;
                         }
 
-                        ManualResetEventSlim mreExpiredPallet = new ManualResetEventSlim(false);
+                        mreWaitForMe = new ManualResetEventSlim(false);
                         this.RunOnUiThread(new Action(() =>
                         {
                             Android.App.AlertDialog.Builder ad = new AlertDialog.Builder(this);
@@ -420,13 +423,12 @@ namespace LorlaNex.Activities.Despatch
                             ad.SetNegativeButton(Resource.String.Title_No, AnsweredNo);
                             ad.Show();
 
-                            mreExpiredPallet.Set();
                             if (AnsweredQuestionYes != null && AnsweredQuestionYes == false)
                             {
                                 ClearData();
                             }
                         }));
-                        mreExpiredPallet.Wait();
+                        mreWaitForMe.Wait();
 
                         if (AnsweredQuestionYes != null && AnsweredQuestionYes == false)
                         {
@@ -501,8 +503,8 @@ namespace LorlaNex.Activities.Despatch
                             Android.App.AlertDialog.Builder ad = new AlertDialog.Builder(this);
                             ad.SetTitle(Resource.String.Title_Unable);
                             ad.SetMessage(Resource.String.Message_PalletTooBigForLine);
-                            ad.SetPositiveButton(Resource.String.Title_Yes, AnsweredYes);
-                            ad.SetNegativeButton(Resource.String.Title_No, AnsweredNo);
+                            ad.SetPositiveButton(Resource.String.Title_Yes, SplitPalletConfirmClick);
+                            ad.SetNegativeButton(Resource.String.Title_No, SplitPalletDeclineClick);
                             ad.Show();
 
                             ClearData();
@@ -657,13 +659,13 @@ namespace LorlaNex.Activities.Despatch
 
         private void AnsweredNo(object sender, DialogClickEventArgs e)
         {
-            AnsweredQuestionYes = true;
+            AnsweredQuestionYes = false;
             mreWaitForMe.Set();
         }
 
         private void AnsweredYes(object sender, DialogClickEventArgs e)
         {
-            AnsweredQuestionYes = false;
+            AnsweredQuestionYes = true;
             mreWaitForMe.Set();
         }
 
