@@ -165,8 +165,21 @@ namespace Android.Widget
     {
         public AdapterView(Context context) : base(context) { }
 
-        public int Count => RowCount();
-        protected virtual int RowCount() => 0;
+        private IAdapter rows;
+
+        public int Count => rows?.Count ?? 0;
+
+        /// <summary>Builds one row view for each item of the adapter.</summary>
+        protected void Fill(IAdapter adapter)
+        {
+            rows = adapter;
+            lock (Views)
+            {
+                Views.Clear();
+                for (int i = 0; adapter != null && i < adapter.Count; i++) Views.Add(adapter.GetView(i, null, this));
+            }
+            Phone.Touch();
+        }
 
         public class ItemClickEventArgs : EventArgs
         {
@@ -194,19 +207,8 @@ namespace Android.Widget
         public IListAdapter Adapter
         {
             get => adapter;
-            set
-            {
-                adapter = value;
-                lock (Views)
-                {
-                    Views.Clear();
-                    for (int i = 0; value != null && i < value.Count; i++) Views.Add(value.GetView(i, null, this));
-                }
-                Phone.Touch();
-            }
+            set { adapter = value; Fill(value); }
         }
-
-        protected override int RowCount() => adapter?.Count ?? 0;
 
         public void PerformItemClick(int position)
         {
@@ -232,22 +234,15 @@ namespace Android.Widget
             set
             {
                 adapter = value;
-                lock (Views)
-                {
-                    Views.Clear();
-                    for (int i = 0; value != null && i < value.Count; i++) Views.Add(value.GetView(i, null, this));
-                }
+                Fill(value);
                 selected = 0;
-                if (RowCount() > 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(Children.First(), 0));
-                Phone.Touch();
+                if (Count > 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(Children.First(), 0));
             }
         }
 
-        protected override int RowCount() => adapter?.Count ?? 0;
-
         public void SetSelection(int position)
         {
-            if (position == selected || position < 0 || position >= RowCount()) return;
+            if (position == selected || position < 0 || position >= Count) return;
             selected = position;
             ItemSelected?.Invoke(this, new ItemSelectedEventArgs(Children.ElementAt(position), position));
         }
