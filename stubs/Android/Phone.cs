@@ -94,6 +94,16 @@ namespace AndroidHost
             catch (Exception ex) { lock (Crashes) Crashes.Add(ex); }
         }
 
+        /// <summary>Reads from the UI thread and waits for the answer; a failure is the caller's, not the app's.</summary>
+        public static T Call<T>(Func<T> read)
+        {
+            T result = default;
+            Exception failed = null;
+            Run(() => { try { result = read(); } catch (Exception ex) { failed = ex; } });
+            if (failed != null) throw failed;
+            return result;
+        }
+
         /// <summary>Runs work on the UI thread, as a tap does, and waits for it.</summary>
         public static void Run(Action action)
         {
@@ -181,15 +191,18 @@ namespace AndroidHost
         public static void CloseDialog(AlertDialog dialog) { lock (Dialogs) Dialogs.Remove(dialog); Touch(); }
         public static void ShowToast(string text) { lock (Toasts) Toasts.Add(text); Touch(); }
 
-        /// <summary>Taps a button of the newest dialog by its text (case-insensitive), or the only one; a dialog without buttons closes.</summary>
-        public static void TapDialog(string button)
+        /// <summary>Taps a button of the newest dialog by its text (case-insensitive), or its only one; a dialog without buttons closes.</summary>
+        public static bool TapDialog(string button)
         {
             AlertDialog dialog;
             lock (Dialogs) dialog = Dialogs.LastOrDefault() ?? throw new InvalidOperationException("no dialog is open");
             string text = dialog.ButtonTexts.FirstOrDefault(b => string.Equals(b, button, StringComparison.OrdinalIgnoreCase))
                 ?? (dialog.ButtonTexts.Count == 1 ? dialog.ButtonTexts[0] : null);
+            if (text == null && dialog.ButtonTexts.Count > 0) throw new ArgumentException("the dialog has no button " + button);
             CloseDialog(dialog);
-            if (text != null) dialog.Buttons[text]?.Invoke(dialog, new DialogClickEventArgs(dialog.ButtonTexts.IndexOf(text) == 0 ? -1 : -2));
+            int which = dialog.ButtonTexts.IndexOf(text) == 0 ? -1 : -2;
+            if (text != null) RunOnUiThread(() => dialog.Buttons[text]?.Invoke(dialog, new DialogClickEventArgs(which)));
+            return text != null;
         }
 
         public static ISharedPreferences Preferences(string name)
@@ -203,7 +216,8 @@ namespace AndroidHost
 
         // ---- resources ----
 
-        public static int Id(string kind, string name) => ids[kind][name];
+        public static int Id(string kind, string name) =>
+            ids[kind].TryGetValue(name, out int value) ? value : throw new ArgumentException("no " + kind.ToLower() + " named " + name);
 
         public static string Name(string kind, int value) =>
             ids.TryGetValue(kind, out var names) ? names.FirstOrDefault(n => n.Value == value).Key : null;

@@ -44,12 +44,12 @@ namespace Device
             string arg = words.Length > 2 ? words[2] : string.Empty;
             switch (words.Length == 0 ? string.Empty : words[0])
             {
-                case "type": Phone.Run(() => Type(View(words[1]), arg)); break;
-                case "tap": Phone.Run(() => View(words[1]).PerformClick()); break;
-                case "check": Phone.Run(() => { CheckBox c = (CheckBox)View(words[1]); c.Checked = !c.Checked; }); break;
-                case "row": Phone.Run(() => ((ListView)View(words[1])).PerformItemClick(int.Parse(arg))); break;
-                case "pick": Phone.Run(() => ((Spinner)View(words[1])).SetSelection(int.Parse(arg))); break;
-                case "dialog": Phone.Run(() => Phone.TapDialog(words.Length > 1 ? words[1] : string.Empty)); break;
+                case "type": View view = Find(words[1]); Phone.Run(() => Type(view, arg)); break;
+                case "tap": view = Find(words[1]); Phone.Run(view.PerformClick); break;
+                case "check": CheckBox box = (CheckBox)Find(words[1]); Phone.Run(() => box.Checked = !box.Checked); break;
+                case "row": ListView list = (ListView)Find(words[1]); int row = int.Parse(arg); Phone.Run(() => list.PerformItemClick(row)); break;
+                case "pick": Spinner spinner = (Spinner)Find(words[1]); int item = int.Parse(arg); Phone.Run(() => spinner.SetSelection(item)); break;
+                case "dialog": Phone.Call(() => Phone.TapDialog(words.Length > 1 ? words[1] : string.Empty)); break;
                 case "back": Phone.Run(Phone.Back); break;
                 case "open": Open(words[1]); break;
                 case "link":
@@ -71,12 +71,12 @@ namespace Device
         }
 
         /// <summary>Finds a view of the top activity by id name; "id.n" is the n-th child of that view.</summary>
-        private static View View(string name)
+        private static View Find(string name) => Phone.Call(() =>
         {
             string[] parts = name.Split('.');
-            View view = Phone.Top.FindViewById(Phone.Id("Id", parts[0])) ?? throw new ArgumentException("no view " + parts[0] + " on this screen");
+            View view = Phone.Top?.FindViewById(Phone.Id("Id", parts[0])) ?? throw new ArgumentException("no view " + parts[0] + " on this screen");
             return parts.Length > 1 ? view.Children.ElementAt(int.Parse(parts[1])) : view;
-        }
+        });
 
         /// <summary>The screen as text: the activity, its views, open dialogs, new toasts and crashes.</summary>
         public string Screen()
