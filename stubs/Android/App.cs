@@ -83,8 +83,8 @@ namespace Android.App
         public string Message;
         public bool Cancelable = true;
         public View View;
-        public readonly Dictionary<string, EventHandler<DialogClickEventArgs>> Buttons = new Dictionary<string, EventHandler<DialogClickEventArgs>>();
-        public readonly List<string> ButtonTexts = new List<string>();
+        /// <summary>The buttons in the order they were set: positive, then negative.</summary>
+        public readonly List<(string Text, EventHandler<DialogClickEventArgs> Handler)> Buttons = new List<(string, EventHandler<DialogClickEventArgs>)>();
 
         public void Show() => Phone.ShowDialog(this);
         public void Hide() => Phone.CloseDialog(this);
@@ -108,8 +108,7 @@ namespace Android.App
 
             private Builder AddButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
-                dialog.ButtonTexts.Add(text);
-                dialog.Buttons[text] = handler;
+                dialog.Buttons.Add((text, handler));
                 return this;
             }
 

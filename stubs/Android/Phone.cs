@@ -196,13 +196,12 @@ namespace AndroidHost
         {
             AlertDialog dialog;
             lock (Dialogs) dialog = Dialogs.LastOrDefault() ?? throw new InvalidOperationException("no dialog is open");
-            string text = dialog.ButtonTexts.FirstOrDefault(b => string.Equals(b, button, StringComparison.OrdinalIgnoreCase))
-                ?? (dialog.ButtonTexts.Count == 1 ? dialog.ButtonTexts[0] : null);
-            if (text == null && dialog.ButtonTexts.Count > 0) throw new ArgumentException("the dialog has no button " + button);
+            int index = dialog.Buttons.FindIndex(b => string.Equals(b.Text, button, StringComparison.OrdinalIgnoreCase));
+            if (index < 0 && dialog.Buttons.Count == 1) index = 0;
+            if (index < 0 && dialog.Buttons.Count > 0) throw new ArgumentException("the dialog has no button " + button);
             CloseDialog(dialog);
-            int which = dialog.ButtonTexts.IndexOf(text) == 0 ? -1 : -2;
-            if (text != null) RunOnUiThread(() => dialog.Buttons[text]?.Invoke(dialog, new DialogClickEventArgs(which)));
-            return text != null;
+            if (index >= 0) RunOnUiThread(() => dialog.Buttons[index].Handler?.Invoke(dialog, new DialogClickEventArgs(index == 0 ? -1 : -2)));
+            return index >= 0;
         }
 
         public static ISharedPreferences Preferences(string name)

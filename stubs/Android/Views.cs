@@ -165,14 +165,14 @@ namespace Android.Widget
     {
         public AdapterView(Context context) : base(context) { }
 
-        private IAdapter rows;
+        protected IAdapter Rows { get; private set; }
 
-        public int Count => rows?.Count ?? 0;
+        public int Count => Rows?.Count ?? 0;
 
         /// <summary>Builds one row view for each item of the adapter.</summary>
         protected void Fill(IAdapter adapter)
         {
-            rows = adapter;
+            Rows = adapter;
             lock (Views)
             {
                 Views.Clear();
@@ -198,16 +198,14 @@ namespace Android.Widget
 
     public class ListView : AdapterView
     {
-        private IListAdapter adapter;
-
         public ListView(Context context) : base(context) { }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
 
         public IListAdapter Adapter
         {
-            get => adapter;
-            set { adapter = value; Fill(value); }
+            get => (IListAdapter)Rows;
+            set => Fill(value);
         }
 
         public void PerformItemClick(int position)
@@ -219,7 +217,6 @@ namespace Android.Widget
 
     public class Spinner : AdapterView
     {
-        private ISpinnerAdapter adapter;
         private int selected;
 
         public Spinner(Context context) : base(context) { }
@@ -230,10 +227,9 @@ namespace Android.Widget
 
         public ISpinnerAdapter Adapter
         {
-            get => adapter;
+            get => (ISpinnerAdapter)Rows;
             set
             {
-                adapter = value;
                 Fill(value);
                 selected = 0;
                 if (Count > 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(Children.First(), 0));

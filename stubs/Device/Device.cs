@@ -90,7 +90,7 @@ namespace Device
                 if (content != null) Describe(screen, content, null);
                 lock (Phone.Dialogs)
                     foreach (AlertDialog d in Phone.Dialogs)
-                        screen.AppendLine("-- dialog: " + d.Title + " | " + d.Message + (d.ButtonTexts.Count > 0 ? " [" + string.Join("] [", d.ButtonTexts) + "]" : string.Empty));
+                        screen.AppendLine("-- dialog: " + d.Title + " | " + d.Message + (d.Buttons.Count > 0 ? " [" + string.Join("] [", d.Buttons.Select(b => b.Text)) + "]" : string.Empty));
                 lock (Phone.Toasts) { foreach (string t in Phone.Toasts) screen.AppendLine("-- toast: " + t); Phone.Toasts.Clear(); }
                 lock (Phone.Crashes) { foreach (Exception e in Phone.Crashes) screen.AppendLine("!! crash: " + e.Message); Phone.Crashes.Clear(); }
             });
