@@ -188,7 +188,7 @@ namespace Server
             if (quantity <= 0 || quantity >= Store.D(source, "CurrentQuantity")) return Fail(400, "The split quantity must be more than 0 and less than the pallet quantity");
             JObject split = (JObject)source.DeepClone();
             split["ID"] = System.Guid.NewGuid();
-            split["Number"] = db["Pallet"].Max(p => (int)p["Number"]) + 1;
+            split["Number"] = db.NextNumber("Pallet", "Number");
             split["ParentPallet"] = source["ID"];
             split["OriginalQuanity"] = split["CurrentQuantity"] = Store.Num(quantity);
             split["UsedQuantity"] = 0;

@@ -48,13 +48,15 @@ namespace Server
             {
                 if (Id(record) == Guid.Empty) record["ID"] = Guid.NewGuid();
                 if (numberField != null && (record[numberField] == null || (long)record[numberField] == 0))
-                    record[numberField] = Tables[table].Select(r => (long?)r[numberField] ?? 0).DefaultIfEmpty(0).Max() + 1;
+                    record[numberField] = NextNumber(table, numberField);
                 Tables[table].Add(record);
                 return record;
             }
             existing.Merge(record, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace, MergeNullValueHandling = MergeNullValueHandling.Merge });
             return existing;
         }
+
+        public long NextNumber(string table, string numberField) => Tables[table].Select(r => (long?)r[numberField] ?? 0).DefaultIfEmpty(0).Max() + 1;
 
         public JObject Status(string code, string type) => Find("Status", s =>
             string.Equals((string)s["Code"], code, StringComparison.OrdinalIgnoreCase) && string.Equals((string)s["Type"], type, StringComparison.OrdinalIgnoreCase));
