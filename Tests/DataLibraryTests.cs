@@ -35,6 +35,7 @@ namespace Tests
 
             string despatches = Status.Load("NEW", "Despatch").ID + "," + Status.Load("PROGRESS", "Despatch").ID;
             Assert.Equal(new[] { 3001 }, Despatch.List(DateTime.Today, DateTime.Today.AddDays(2).AddSeconds(-1), despatches).Select(d => d.Number));
+            Assert.Equal(new[] { 3001, 3002 }, Despatch.List(DateTime.Today, DateTime.Today.AddDays(3)).Select(d => d.Number).OrderBy(n => n));
             Assert.Equal(new[] { "Cold Store 1", "Holding Area" }, ColdStore.List(true).Select(c => c.Name));
             Assert.Equal(2, Consignment_Detail.List(consignments.First(c => c.Number == 2001).ID).Count);
         }

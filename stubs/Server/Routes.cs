@@ -255,7 +255,7 @@ namespace Server
         {
             string[] statuses = Unescape(q["Status"]).Split(',', StringSplitOptions.RemoveEmptyEntries);
             DateTime? start = Date(q["StartDate"]), finish = Date(q["FinishDate"]);
-            return Json(db["Despatch"].Where(d => Store.Id(d) == Guid(q, "AlwaysInclude") || (statuses.Contains((string)d["Status"])
+            return Json(db["Despatch"].Where(d => Store.Id(d) == Guid(q, "AlwaysInclude") || ((statuses.Length == 0 || statuses.Contains((string)d["Status"]))
                     && (start == null || Store.T(d, "RequiredDate") >= start) && (finish == null || Store.T(d, "RequiredDate") <= finish)))
                 .Select(d => new JObject
                 {
