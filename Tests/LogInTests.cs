@@ -60,23 +60,26 @@ namespace Tests
         [Fact]
         public void SupervisorOverrideRefusesMistakesAndReturnsTheSupervisor()
         {
+            void Refused(string alert)
+            {
+                Assert.Contains(alert, Do("tap btnSubmitSupervisorOverride"));
+                string screen = Do("dialog ok");
+                Assert.StartsWith("== SupervisorOverrideActivity ==", screen);
+                Assert.DoesNotContain("-- dialog", screen);
+            }
             Do("open SupervisorOverrideActivity");
             Do("type txtSupervisorUsername sam.super");
             Do("type txtSupervisorPassword Super123");
-            Assert.Contains("Unknown | Enter a reason for the override", Do("tap btnSubmitSupervisorOverride"));
-            Phone.Dialogs.Clear();
+            Refused("Unknown | Enter a reason for the override");
             Do("type txtSupervisorOverrideReason Customer agreed");
             Do("type txtSupervisorUsername nobody");
-            Assert.Contains("Unknown | Unknown username or wrong password", Do("tap btnSubmitSupervisorOverride"));
-            Phone.Dialogs.Clear();
+            Refused("Unknown | Unknown username or wrong password");
             Do("type txtSupervisorUsername sam.super");
             Do("type txtSupervisorPassword Wrong1");
-            Assert.Contains("Unknown | Unknown username or wrong password", Do("tap btnSubmitSupervisorOverride"));
-            Phone.Dialogs.Clear();
+            Refused("Unknown | Unknown username or wrong password");
             Do("type txtSupervisorUsername wendy.worker");
             Do("type txtSupervisorPassword Worker123");
-            Assert.Contains("Permission denied | This user is not a supervisor", Do("tap btnSubmitSupervisorOverride"));
-            Phone.Dialogs.Clear();
+            Refused("Permission denied | This user is not a supervisor");
             Do("type txtSupervisorUsername sam.super");
             Do("type txtSupervisorPassword Super123");
             Assert.StartsWith("== (home) ==", Do("tap btnSubmitSupervisorOverride"));
@@ -108,10 +111,8 @@ namespace Tests
         public void ProgressShowsItsTitleAsTitle()
         {
             Do("open SupervisorOverrideActivity");
-            Do("type txtSupervisorUsername wendy.worker");
-            Do("type txtSupervisorPassword Worker123");
-            Do("type txtSupervisorOverrideReason Late");
-            Assert.Contains("-- dialog: Checking supervisor | Loading", Do("tap btnSubmitSupervisorOverride"));
+            Phone.Run(() => new LorlaNex.Activities.ProgressScreen(Phone.Top).Show("Checking supervisor", "Loading"));
+            Assert.Contains("-- dialog: Checking supervisor | Loading", Do("wait"));
         }
     }
 }

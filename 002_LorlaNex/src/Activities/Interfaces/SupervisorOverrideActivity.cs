@@ -69,6 +69,7 @@ namespace LorlaNex.Activities.Interfaces
 
                     if (txtSupervisorOverrideReason.Text.Trim() == string.Empty)
                     {
+                        Progress.Hide();
                         RunOnUiThread(() =>
                         {
                             AlertDialog.Builder Alert1 = new AlertDialog.Builder(this);
@@ -119,6 +120,7 @@ namespace LorlaNex.Activities.Interfaces
 
                     if (!authenticated)
                     {
+                        Progress.Hide();
                         RunOnUiThread(() =>
                         {
                             AlertDialog.Builder Alert = new AlertDialog.Builder(this);
@@ -131,6 +133,7 @@ namespace LorlaNex.Activities.Interfaces
                     {
                         if (!user.Roles.Contains("SUPERVISOR") && !user.Roles.Contains("ADMIN"))
                         {
+                            Progress.Hide();
                             RunOnUiThread(() =>
                             {
                                 AlertDialog.Builder Alert = new AlertDialog.Builder(this);
