@@ -85,6 +85,7 @@ namespace Tests
             string lines = Do("tap btnSave");
             Assert.StartsWith("== ConsignmentLinesActivity ==", lines);
             Assert.Contains("[0] Conference Pears | Quantity 100 | Received 50", lines);
+            Assert.DoesNotContain("-- dialog", lines);
 
             JObject lot = Assert.Single(Server.Data["ConsignmentLot"]);
             Pallet[] made = new[] { 1017, 1018, 1019 }.Select(Pallet.Load).ToArray();
@@ -124,7 +125,9 @@ namespace Tests
             OpenReceive();
             Receive("50", "2");
             Do("type lnlPallets.1 30");
-            Assert.Contains("-- dialog: Error | The allocated quantity does not equal the quantity to receive", Do("tap btnSave"));
+            string lines = Do("tap btnSave");
+            Assert.StartsWith("== ConsignmentLinesActivity ==", lines);
+            Assert.DoesNotContain("-- dialog", lines);
             Assert.Empty(Server.Data["ConsignmentLot"]);
             Assert.Equal(0, Consignment_Detail.Load(Line).QuantityReceived);
         }

@@ -83,6 +83,8 @@ namespace Android.App
         public string Message;
         public bool Cancelable = true;
         public View View;
+        /// <summary>The context it was built with: the dialog closes when that activity finishes.</summary>
+        public Context Context;
         /// <summary>The buttons in the order they were set: positive, then negative.</summary>
         public readonly List<(string Text, EventHandler<DialogClickEventArgs> Handler)> Buttons = new List<(string, EventHandler<DialogClickEventArgs>)>();
 
@@ -95,7 +97,7 @@ namespace Android.App
             private readonly Context context;
             private readonly AlertDialog dialog = new AlertDialog();
 
-            public Builder(Context context) { this.context = context; }
+            public Builder(Context context) { this.context = context; dialog.Context = context; }
 
             public Builder SetTitle(int resId) => SetTitle(context.GetString(resId));
             public Builder SetTitle(string title) { dialog.Title = title; return this; }

@@ -162,6 +162,7 @@ namespace AndroidHost
             Intent data = activity.ResultData;
             bool wasTop = Top == activity;
             lock (Stack) Stack.Remove(activity);
+            lock (Dialogs) Dialogs.RemoveAll(d => d.Context == activity);
             Guard(activity.Destroy);
             LastResult = (activity.GetType(), activity.RequestCode, code, data);
             if (activity.Caller != null && activity.RequestCode >= 0)
@@ -191,7 +192,7 @@ namespace AndroidHost
         public static void CloseDialog(AlertDialog dialog) { lock (Dialogs) Dialogs.Remove(dialog); Touch(); }
         public static void ShowToast(string text) { lock (Toasts) Toasts.Add(text); Touch(); }
 
-        /// <summary>Taps a button of the newest dialog by its text (case-insensitive), or its only one; a dialog without buttons closes.</summary>
+        /// <summary>Taps a button of the newest dialog by its text (case-insensitive), or its only one; a cancelable dialog without buttons closes.</summary>
         public static bool TapDialog(string button)
         {
             AlertDialog dialog;
@@ -199,6 +200,7 @@ namespace AndroidHost
             int index = dialog.Buttons.FindIndex(b => string.Equals(b.Text, button, StringComparison.OrdinalIgnoreCase));
             if (index < 0 && dialog.Buttons.Count == 1) index = 0;
             if (index < 0 && dialog.Buttons.Count > 0) throw new ArgumentException("the dialog has no button " + button);
+            if (index < 0 && !dialog.Cancelable) throw new InvalidOperationException("the dialog can't be closed until the app closes it");
             CloseDialog(dialog);
             if (index >= 0) RunOnUiThread(() => dialog.Buttons[index].Handler?.Invoke(dialog, new DialogClickEventArgs(index == 0 ? -1 : -2)));
             return index >= 0;

@@ -70,13 +70,17 @@ namespace Device
             else ((TextView)view).Text = text;
         }
 
-        /// <summary>Finds a view of the top activity by id name; "id.n" is the n-th child of that view.</summary>
+        /// <summary>Finds a view of the top activity that a person can touch by id name; "id.n" is the n-th child of that view.</summary>
         private static View Find(string name) => Phone.Call(() =>
         {
             string[] parts = name.Split('.');
             View view = Phone.Top?.FindViewById(Phone.Id("Id", parts[0])) ?? throw new ArgumentException("no view " + parts[0] + " on this screen");
-            return parts.Length > 1 ? view.Children.ElementAt(int.Parse(parts[1])) : view;
+            view = parts.Length > 1 ? view.Children.ElementAt(int.Parse(parts[1])) : view;
+            return Shown(Phone.Content(Phone.Top), view) ? view : throw new ArgumentException(name + " is hidden");
         });
+
+        /// <summary>Whether the view lies under from with it and every view that holds it visible.</summary>
+        private static bool Shown(View from, View view) => from.Visibility == ViewStates.Visible && (from == view || from.Children.Any(c => Shown(c, view)));
 
         /// <summary>The screen as text: the activity, its views, open dialogs, new toasts and crashes.</summary>
         public string Screen()
