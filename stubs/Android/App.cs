@@ -94,19 +94,18 @@ namespace Android.App
 
         public class Builder
         {
-            private readonly Context context;
             private readonly AlertDialog dialog = new AlertDialog();
 
-            public Builder(Context context) { this.context = context; dialog.Context = context; }
+            public Builder(Context context) { dialog.Context = context; }
 
-            public Builder SetTitle(int resId) => SetTitle(context.GetString(resId));
+            public Builder SetTitle(int resId) => SetTitle(dialog.Context.GetString(resId));
             public Builder SetTitle(string title) { dialog.Title = title; return this; }
-            public Builder SetMessage(int resId) => SetMessage(context.GetString(resId));
+            public Builder SetMessage(int resId) => SetMessage(dialog.Context.GetString(resId));
             public Builder SetMessage(string message) { dialog.Message = message; return this; }
             public Builder SetCancelable(bool cancelable) { dialog.Cancelable = cancelable; return this; }
             public Builder SetView(View view) { dialog.View = view; return this; }
-            public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => AddButton(context.GetString(textId), handler);
-            public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => AddButton(context.GetString(textId), handler);
+            public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => AddButton(dialog.Context.GetString(textId), handler);
+            public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => AddButton(dialog.Context.GetString(textId), handler);
 
             private Builder AddButton(string text, EventHandler<DialogClickEventArgs> handler)
             {

@@ -74,9 +74,10 @@ namespace Device
         private static View Find(string name) => Phone.Call(() =>
         {
             string[] parts = name.Split('.');
-            View view = Phone.Top?.FindViewById(Phone.Id("Id", parts[0])) ?? throw new ArgumentException("no view " + parts[0] + " on this screen");
+            Activity top = Phone.Top;
+            View view = top?.FindViewById(Phone.Id("Id", parts[0])) ?? throw new ArgumentException("no view " + parts[0] + " on this screen");
             view = parts.Length > 1 ? view.Children.ElementAt(int.Parse(parts[1])) : view;
-            return Shown(Phone.Content(Phone.Top), view) ? view : throw new ArgumentException(name + " is hidden");
+            return Shown(Phone.Content(top), view) ? view : throw new ArgumentException(name + " is hidden");
         });
 
         /// <summary>Whether the view lies under from with it and every view that holds it visible.</summary>
