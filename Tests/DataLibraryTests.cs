@@ -73,6 +73,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AServiceThatFailsRaisesItsErrorInsteadOfAnEmptyRecord()
+        {
+            ServiceDown();
+            Action[] calls =
+            {
+                () => Pallet.OldestValidDepotDatePallet(Apples, null, DateTime.Today),
+                () => new Pallet_Source().Load(Guid.NewGuid()),
+                () => Consignment_Detail.Load(Guid.NewGuid()),
+                () => new Despatch_Pallet { ID = Guid.NewGuid() }.Delete(),
+            };
+            Assert.All(calls, call => Assert.Contains("Web Service Response Error (503", Assert.Throws<Exception>(call).Message));
+        }
+
+        [Fact]
         public void LogIsStored()
         {
             Pallet.Load(1001).Log(User.Load("wendy.worker"), "Counted", "Stock check");

@@ -19,6 +19,9 @@ namespace Tests
             Database_Connection.WebServiceURI = Server.Address;
         }
 
+        /// <summary>Points the data library at an address on this machine where no web service answers.</summary>
+        protected static void ServiceDown() => Database_Connection.WebServiceURI = "http://127.0.0.1:1";
+
         public virtual void Dispose() => Server.Dispose();
     }
 }

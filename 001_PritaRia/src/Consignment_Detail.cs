@@ -84,6 +84,10 @@ namespace PritaRia
             {
                 ReturnedOjbect = JsonConvert.DeserializeObject<Consignment_Detail>(responce.Data);
             }
+            else
+            {
+                throw (new Exception(String.Format(Localistaion.Strings.WebServiceError, responce.Status, responce.Message)));
+            }
             return ReturnedOjbect;
         }
 

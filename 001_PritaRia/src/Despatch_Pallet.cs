@@ -112,6 +112,8 @@ namespace PritaRia
                   int testCount = Newtonsoft.Json.JsonConvert.DeserializeObject<int>(response.Data);
                   this.NumberOfDespatchedpallets = testCount;
               }
+              else
+                  throw new Exception(String.Format(PritaRia.Localistaion.Strings.WebServiceError, response.Status, response.Message));
           }
           catch (Exception Ex)
           {
@@ -140,6 +142,8 @@ namespace PritaRia
               {
                   ID = Guid.Empty;
               }
+              else
+                  throw new Exception(String.Format(PritaRia.Localistaion.Strings.WebServiceError, response.Status, response.Message));
           }
           catch (Exception Ex)
           {

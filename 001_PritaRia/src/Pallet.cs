@@ -476,6 +476,7 @@ namespace PritaRia
 
                 try
                 {
+                    if (pResponse.Status != 200) throw new Exception(pResponse.Message);
                     pResult = JsonConvert.DeserializeObject<Pallet>(pResponse.Data);
                 }
                 catch (Exception)

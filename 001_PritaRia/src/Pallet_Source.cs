@@ -81,8 +81,15 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                /* Deseralise data*/
-                pPallet_Source = JsonConvert.DeserializeObject<Pallet_Source>(pResponse.Data);
+                if (pResponse.Status == 200)
+                {
+                    /* Deseralise data*/
+                    pPallet_Source = JsonConvert.DeserializeObject<Pallet_Source>(pResponse.Data);
+                }
+                else
+                {
+                    throw new Exception(string.Format(Localistaion.Strings.WebServiceError, pResponse.Status, pResponse.Message));
+                }
             }
             catch (Exception pException)
             {

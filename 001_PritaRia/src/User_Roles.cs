@@ -53,10 +53,9 @@ namespace PritaRia
 
                 var response = objDTW.GetData(URL, dicParameters, "YOUR-API-KEY");
 
-                List<User_Roles.UserRoleListItem> lstUsers = JsonConvert.DeserializeObject<List<UserRoleListItem>>(response.Data);
-
                 if (response.Status == System.Net.HttpStatusCode.OK)
                 {
+                    List<User_Roles.UserRoleListItem> lstUsers = JsonConvert.DeserializeObject<List<UserRoleListItem>>(response.Data);
                     foreach (User_Roles.UserRoleListItem xItem in lstUsers) lst.Add(xItem.Role.ToUpper());
                     return lst;
                 }
