@@ -1,5 +1,4 @@
 using System;
-using System.Text.RegularExpressions;
 using Core_Details_Android;
 using Xunit;
 
@@ -29,11 +28,10 @@ namespace Tests
         }
 
         [Fact]
-        public void HmacGivesAShaOneDigestWithARandomKey()
+        public void HmacIsTheShaOneDigestUnderTheGivenKey()
         {
-            string first = new Encryption("abc").HMAC();
-            Assert.Matches(new Regex("^[0-9a-f]{40}$"), first);
-            Assert.NotEqual(first, new Encryption("abc").HMAC());
+            Assert.Equal("de7c9b85b8b78aa6bc8a7a36f70a90701c9db4d9", new Encryption("The quick brown fox jumps over the lazy dog").HMAC("key"));
+            Assert.NotEqual(new Encryption("abc").HMAC("key"), new Encryption("abc").HMAC("another key"));
         }
     }
 }

@@ -15,9 +15,9 @@ namespace MiteMex
         {
             try
             {
-                TcpClient tcpClient = new TcpClient();
+                using TcpClient tcpClient = new TcpClient();
                 tcpClient.Connect(IPAddress, Port);
-                StreamWriter streamWriter = new StreamWriter(tcpClient.GetStream());
+                using StreamWriter streamWriter = new StreamWriter(tcpClient.GetStream());
 
                 for (int x = 1; x <= Copies; x++)
                 {

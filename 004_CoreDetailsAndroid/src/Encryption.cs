@@ -18,13 +18,13 @@ namespace Core_Details_Android
             Source = SourceString;
         }
 
-        public string HMAC()
+        public string HMAC(string Key)
         {
             string Hash_HMAC = "";
 
             try
             {
-                HMAC hmac = new HMACSHA1();
+                using HMAC hmac = new HMACSHA1(Encoding.Default.GetBytes(Key));
                 byte[] Data = hmac.ComputeHash(Encoding.Default.GetBytes(Source));
                 Hash_HMAC = ComputeHash(Data);
             }
@@ -42,7 +42,7 @@ namespace Core_Details_Android
 
             try
             {
-                MD5 md5 = System.Security.Cryptography.MD5.Create();
+                using MD5 md5 = System.Security.Cryptography.MD5.Create();
                 byte[] data = md5.ComputeHash(Encoding.Default.GetBytes(Source));
                 hash_MD5 = ComputeHash(data);
             }
@@ -60,7 +60,7 @@ namespace Core_Details_Android
 
             try
             {
-                SHA1 sha1 = System.Security.Cryptography.SHA1.Create();
+                using SHA1 sha1 = System.Security.Cryptography.SHA1.Create();
                 byte[] Data = sha1.ComputeHash(Encoding.Default.GetBytes(Source));
                 Hash_SHA1 = ComputeHash(Data);
             }
@@ -78,7 +78,7 @@ namespace Core_Details_Android
 
             try
             {
-                SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
+                using SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
                 byte[] Data = sha256.ComputeHash(Encoding.Default.GetBytes(Source));
                 Hash_SHA256 = ComputeHash(Data);
             }
@@ -96,7 +96,7 @@ namespace Core_Details_Android
 
             try
             {
-                SHA384 sha384 = System.Security.Cryptography.SHA384.Create();
+                using SHA384 sha384 = System.Security.Cryptography.SHA384.Create();
                 byte[] Data = sha384.ComputeHash(Encoding.Default.GetBytes(Source));
                 Hash_SHA384 = ComputeHash(Data);
             }
@@ -114,7 +114,7 @@ namespace Core_Details_Android
 
             try
             {
-                SHA512 sha512 = System.Security.Cryptography.SHA512.Create();
+                using SHA512 sha512 = System.Security.Cryptography.SHA512.Create();
                 byte[] Data = sha512.ComputeHash(Encoding.Default.GetBytes(Source));
                 Hash_SHA512 = ComputeHash(Data);
             }
@@ -140,17 +140,21 @@ namespace Core_Details_Android
             {
                 myRijndael = new TripleDESCryptoServiceProvider();
 
-                myRijndael.Key = System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.Default.GetBytes(Key));
+                myRijndael.Key = System.Security.Cryptography.MD5.HashData(Encoding.Default.GetBytes(Key));
                 myRijndael.Mode = CipherMode.CBC;
                 myRijndael.IV = myIV;
 
-                ICryptoTransform encryptor = myRijndael.CreateEncryptor();
+                using ICryptoTransform encryptor = myRijndael.CreateEncryptor();
                 byte[] plainText = Encoding.UTF8.GetBytes(Source);
                 EncryptString = Convert.ToBase64String(encryptor.TransformFinalBlock(plainText, 0, plainText.Length));
             }
             catch (Exception ex)
             {
                 throw new Exception(ex.Message + Environment.NewLine + "{CoreDetails_dll.Encription.TripleDES_Encrypt}");
+            }
+            finally
+            {
+                myRijndael?.Dispose();
             }
 
             return EncryptString;
@@ -170,11 +174,11 @@ namespace Core_Details_Android
             {
                 myRijndael = new TripleDESCryptoServiceProvider();
 
-                myRijndael.Key = System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.Default.GetBytes(Key));
+                myRijndael.Key = System.Security.Cryptography.MD5.HashData(Encoding.Default.GetBytes(Key));
                 myRijndael.Mode = CipherMode.CBC;
                 myRijndael.IV = myIV;
 
-                ICryptoTransform decryptor = myRijndael.CreateDecryptor();
+                using ICryptoTransform decryptor = myRijndael.CreateDecryptor();
                 byte[] encryptedBytes = Convert.FromBase64String(Source);
                 DecryptString = Encoding.UTF8.GetString(decryptor.TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length));
             }
@@ -185,6 +189,10 @@ namespace Core_Details_Android
             catch (Exception ex)
             {
                 throw new Exception(ex.Message + Environment.NewLine + "{CoreDetails_dll.Encription.TripleDES_Decrypt}");
+            }
+            finally
+            {
+                myRijndael?.Dispose();
             }
 
             return DecryptString;
