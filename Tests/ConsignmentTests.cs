@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using Android.App;
+using AndroidHost;
 using Newtonsoft.Json.Linq;
 using PritaRia;
 using Xunit;
@@ -98,6 +100,7 @@ namespace Tests
                 Assert.Equal("ONSTOCK", Status.Load(p.Status).Code);
             });
             Assert.Equal(3, Server.Data.Labels.Count);
+            Assert.Equal(Result.Ok, Phone.LastResult.Code);
             Consignment_Detail detail = Consignment_Detail.Load(Line);
             Assert.Equal(50, detail.QuantityReceived);
             Assert.Equal("PROGRESS", Status.Load(detail.Status).Code);
@@ -120,16 +123,50 @@ namespace Tests
         }
 
         [Fact]
-        public void AllocationThatDoesNotAddUpIsNotSaved()
+        public void AllocationThatDoesNotAddUpOrCannotBeSavedStaysToBeCorrected()
         {
             OpenReceive();
             Receive("50", "2");
             Do("type lnlPallets.1 30");
-            string lines = Do("tap btnSave");
-            Assert.StartsWith("== ConsignmentLinesActivity ==", lines);
-            Assert.DoesNotContain("-- dialog", lines);
+            string screen = Do("tap btnSave");
+            Assert.StartsWith("== ConsignmentPalletAllocationActivity ==", screen);
+            Assert.Contains("-- dialog: Error | The allocated quantity does not equal the quantity to receive", screen);
+            Assert.DoesNotContain("-- dialog", Do("dialog ok"));
+            Do("type lnlPallets.1 25");
+            ServiceDown();
+            Assert.Contains("-- dialog: Error | Web Service Response Error (503", Do("tap btnSave"));
+            Assert.DoesNotContain("-- dialog", Do("dialog ok"));
+            Database_Connection.WebServiceURI = Server.Address;
             Assert.Empty(Server.Data["ConsignmentLot"]);
             Assert.Equal(0, Consignment_Detail.Load(Line).QuantityReceived);
+            Assert.StartsWith("== ConsignmentLinesActivity ==", Do("tap btnSave"));
+            Assert.Equal(50, Consignment_Detail.Load(Line).QuantityReceived);
+        }
+
+        [Fact]
+        public void AllocateAgainAfterAFailureTakesOnlyTheNewPalletsAndQuantity()
+        {
+            OpenReceive();
+            JObject complete = Server.Data.Status("COMPLETE", "Consignment");
+            Server.Data["Status"].Remove(complete);
+            Assert.Contains("Unknown status Complete of Consignment", Receive("50", "2"));
+            Server.Data["Status"].Add(complete);
+            Do("dialog ok");
+            string allocate = Do("tap btnAllocate");
+            Assert.Contains("Tray 2", allocate);
+            Assert.DoesNotContain("Tray 3", allocate);
+            Do("tap btnSave");
+            Assert.Equal(50, Consignment_Detail.Load(Line).QuantityReceived);
+        }
+
+        [Fact]
+        public void AServiceThatFailsIsSaidWhenAConsignmentIsOpened()
+        {
+            OpenList();
+            ServiceDown();
+            string screen = Do("row lstViewConsignments 0");
+            Assert.StartsWith("== ConsignmentListActivity ==", screen);
+            Assert.Contains("-- dialog: Warning | Web Service Response Error (503", screen);
         }
 
         [Theory]

@@ -117,15 +117,28 @@ namespace LorlaNex.Activities.Consignment
 
                 new System.Threading.Thread(new System.Threading.ThreadStart(() =>
                 {
-                    Guid ConsignmentID = new Guid(e.View.Tag.ToString());
-                    PritaRia.Consignment Consignment = PritaRia.Consignment.Load(ConsignmentID);
+                    try
+                    {
+                        Guid ConsignmentID = new Guid(e.View.Tag.ToString());
+                        PritaRia.Consignment Consignment = PritaRia.Consignment.Load(ConsignmentID);
 
-                    Intent Home = new Intent(this, typeof(Activities.Consignment.ConsignmentLinesActivity));
-                    Home.PutExtra("CurrentUser", JsonConvert.SerializeObject(CurrentUser));
-                    Home.PutExtra("Consignment", JsonConvert.SerializeObject(Consignment));
-                    this.StartActivity(Home);
+                        Intent Home = new Intent(this, typeof(Activities.Consignment.ConsignmentLinesActivity));
+                        Home.PutExtra("CurrentUser", JsonConvert.SerializeObject(CurrentUser));
+                        Home.PutExtra("Consignment", JsonConvert.SerializeObject(Consignment));
+                        this.StartActivityForResult(Home, 1);
 
-                    LoadDetails();
+                        LoadDetails();
+                    }
+                    catch (Exception ex)
+                    {
+                        RunOnUiThread(() =>
+                        {
+                            AlertDialog.Builder AlertBuilder = new AlertDialog.Builder(this);
+                            AlertBuilder.SetTitle(Resource.String.Msg_Warning);
+                            AlertBuilder.SetMessage(ex.Message + System.Environment.NewLine + "(ConsignmentListActivity.lstViewConsignments_Click)");
+                            AlertBuilder.Show();
+                        });
+                    }
                     Progress.Hide();
 
                 })).Start();

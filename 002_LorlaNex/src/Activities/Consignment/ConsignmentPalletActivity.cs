@@ -162,7 +162,7 @@ namespace LorlaNex.Activities.Consignment
                     return;
                 }
 
-                if (!Int32.TryParse(TxtNumberOfPallets.Text, out PalletSplit) || TxtNumberOfPallets.Text.Trim() == string.Empty)
+                if (!Int32.TryParse(TxtNumberOfPallets.Text, out PalletSplit) || TxtNumberOfPallets.Text.Trim() == string.Empty || PalletSplit < 1)
                 {
                     RunOnUiThread(() =>
                     {
@@ -231,6 +231,7 @@ namespace LorlaNex.Activities.Consignment
                 AmountForFirstPallet = QuantityToRecieve % PalletSplit;
 
                 ErrorLocation = "7 Prep pallets";
+                Pallets.Clear();
                 for (int i = 0; i < PalletSplit; i++)
                 {
                     //loop each pallet split into segments
@@ -274,6 +275,7 @@ namespace LorlaNex.Activities.Consignment
 
                 ErrorLocation = "8 Consignment";
                 // Prep Consignment
+                ConsignmentDetail = Consignment_Detail.Load(ConsignmentDetail.ID);
                 Status status_detail;
                 if (ConsignmentDetail.Quantity > QuantityToRecieve + ConsignmentDetail.TotalOriginalQuantity)
                 {

@@ -210,43 +210,58 @@ namespace LorlaNex.Activities.Consignment
 
                 new System.Threading.Thread(new System.Threading.ThreadStart(() =>
                 {
-                    decimal decAllocated = Convert.ToDecimal(lblAllocatedTotal.Text);
-                    decimal decTotalTrays = Convert.ToDecimal(lblTrayTotal.Text);
-
-                    if (decAllocated == decTotalTrays)
+                    try
                     {
-                        Consignment_Lot.Save(User);
+                        decimal decAllocated = Convert.ToDecimal(lblAllocatedTotal.Text);
+                        decimal decTotalTrays = Convert.ToDecimal(lblTrayTotal.Text);
 
-                        foreach (KeyValuePair<int, Pallet> kp in PalletsWithIDs)
+                        if (decAllocated == decTotalTrays)
                         {
-                            kp.Value.Lot = Consignment_Lot.ID;
+                            Consignment_Lot.Save(User);
 
-                            Pallet newPallet = kp.Value.Save(User);
-
-                            try
+                            foreach (KeyValuePair<int, Pallet> kp in PalletsWithIDs)
                             {
-                                Classes.Printer.Print(newPallet);
+                                kp.Value.Lot = Consignment_Lot.ID;
+
+                                Pallet newPallet = kp.Value.Save(User);
+
+                                try
+                                {
+                                    Classes.Printer.Print(newPallet);
+                                }
+                                catch { }                           
                             }
-                            catch { }                           
+
+                            Consignment_Detail.Save(User.ID);
+                            Consignment.Save(User.ID);
+
+                            RunOnUiThread(() =>
+                            {
+                                SetResult(Result.Ok, new Intent());
+                                Finish();
+                            });
                         }
-
-                        Consignment_Detail.Save(User.ID);
-                        Consignment.Save(User.ID);
-
-                        RunOnUiThread(() =>
+                        else
                         {
-                            Finish();
-                        });
+                            RunOnUiThread(() =>
+                            {
+                                Android.App.AlertDialog.Builder ab = new Android.App.AlertDialog.Builder(this);
+                                ab.SetTitle(Resource.String.Error);
+                                ab.SetMessage(Resource.String.AmountAllocated);
+                                ab.Show();
+                                Progress.Hide();
+                            });
+                        }
                     }
-                    else
+                    catch (Exception ex)
                     {
                         RunOnUiThread(() =>
                         {
                             Android.App.AlertDialog.Builder ab = new Android.App.AlertDialog.Builder(this);
                             ab.SetTitle(Resource.String.Error);
-                            ab.SetMessage(Resource.String.AmountAllocated);
+                            ab.SetMessage(ex.Message + Environment.NewLine + "(" + "BtnSave_Click" + ")");
                             ab.Show();
-                            Finish();
+                            Progress.Hide();
                         });
                     }
                 })).Start();
