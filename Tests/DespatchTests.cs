@@ -83,7 +83,7 @@ namespace Tests
             Assert.Equal("Loaded on despatch line (despatched before: 0)", (string)Server.Data["PalletLog"].Single()["Message"]);
             Assert.Equal(20, Despatch_Detail.Load(LineOf3002).DespatchedQuantity);
             Despatch header = Despatch.Load(Despatch_Detail.Load(LineOf3002).HeaderID);
-            Assert.Equal("PROGRESS", Status.Load(header.Status).Code);
+            Assert.Equal("READY", Status.Load(header.Status).Code);
             Assert.NotEqual(default, header.TimeLoaded);
         }
 
@@ -95,7 +95,36 @@ namespace Tests
             Scan("1011");
             Assert.Contains("-- dialog: Success | Pallet loaded", Do("tap btnSave"));
             Assert.Equal(40, Despatch_Detail.Load(AppleLineOf3001).DespatchedQuantity);
+            Assert.Equal("PROGRESS", Status.Load(Despatch.Load(Despatch_Detail.Load(AppleLineOf3001).HeaderID).Status).Code);
             Assert.Equal(AppleLineOf3001, QA_Positive_Release_Header.FromPallet(Pallet.Load(1011)).DespatchLineID);
+        }
+
+        [Fact]
+        public void AServiceThatFailsIsSaidWhileLoading()
+        {
+            LogIn();
+            Do("tap buttonDespatch");
+            ServiceDown();
+            string screen = Do("row lstViewDespatches 0");
+            Assert.StartsWith("== DespatchLinesActivity ==", screen);
+            Assert.Contains("-- dialog: Error | Web Service Response Error (503", screen);
+            Database_Connection.WebServiceURI = Server.Address;
+            Do("dialog ok");
+            Do("dialog ok");
+            Do("back");
+            Do("row lstViewDespatches 0");
+            ServiceDown();
+            Assert.Contains("-- dialog: Message | Web Service Response Error (503", Do("row lstDespatchLine_DespatchLinesList 0"));
+            Database_Connection.WebServiceURI = Server.Address;
+            Do("dialog ok");
+            Do("back");
+            Do("row lstDespatchLine_DespatchLinesList 0");
+            Scan("1011");
+            ServiceDown();
+            Assert.Contains("-- dialog: Message | Web Service Response Error (503", Do("tap btnSave"));
+            screen = Do("dialog ok");
+            Assert.StartsWith("== DespatchPalletActivity ==", screen);
+            Assert.DoesNotContain("-- dialog", screen);
         }
 
         [Theory]

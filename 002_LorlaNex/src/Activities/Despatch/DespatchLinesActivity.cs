@@ -41,7 +41,20 @@ namespace LorlaNex.Activities.Despatch
                 Progress.Show(this.GetString(Resource.String.ProgressScreen_LoadingTitle), this.GetString(Resource.String.ProgressScreen_LoadingMessage));
                 new System.Threading.Thread(new System.Threading.ThreadStart(delegate
                 {
-                    LoadDetails();
+                    try
+                    {
+                        LoadDetails();
+                    }
+                    catch (Exception ex)
+                    {
+                        RunOnUiThread(() =>
+                        {
+                            AlertDialog.Builder Alert = new AlertDialog.Builder(this);
+                            Alert.SetTitle(Resource.String.alert_title_error);
+                            Alert.SetMessage(ex.Message + Environment.NewLine + "(" + "LoadDetails" + ")");
+                            Alert.Show();
+                        });
+                    }
                     Progress.Hide();
                 })).Start();
 
@@ -159,15 +172,29 @@ namespace LorlaNex.Activities.Despatch
                     Progress.Show(this.GetString(Resource.String.ProgressScreen_LoadingTitle), this.GetString(Resource.String.ProgressScreen_LoadingMessage));
                     new System.Threading.Thread(new System.Threading.ThreadStart(delegate
                     {
-                        if (resultCode == Result.Ok)
+                        try
                         {
-                            LoadDetails("OnActivityResult");
-                            Progress.Hide();
+                            if (resultCode == Result.Ok)
+                            {
+                                LoadDetails("OnActivityResult");
+                                Progress.Hide();
+                            }
+                            else
+                            {
+                                LoadDetails();
+                                Progress.Hide();
+                            }
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            LoadDetails();
-                            Progress.Hide();
+                            RunOnUiThread(() =>
+                            {
+                                AlertDialog.Builder Alert = new AlertDialog.Builder(this);
+                                Alert.SetTitle(Resource.String.alert_title_error);
+                                Alert.SetMessage(ex.Message + Environment.NewLine + "(" + "onActivityResult" + ")");
+                                Alert.Show();
+                                Progress.Hide();
+                            });
                         }
                     })).Start();
 

@@ -41,29 +41,42 @@ namespace LorlaNex.Activities.Despatch
 
                 Thread newThread = new Thread(new ThreadStart(delegate
                 {
-                    Guid DespatchDetailID = (Guid)JsonConvert.DeserializeObject<Guid>(Intent.GetStringExtra("DespatchDetailID"));
-                    DespatchDetail = PritaRia.Despatch_Detail.Load(DespatchDetailID);
-
-                    NumberPicker numLocation = FindViewById<NumberPicker>(Resource.Id.despatchpallet_location);
-
-                    Button btnSearch = FindViewById<Button>(Resource.Id.btnSearch);
-                    Button btnSave = FindViewById<Button>(Resource.Id.btnSave);
-
-                    this.RunOnUiThread(new Action(() =>
+                    try
                     {
-                        numLocation.Visibility = Android.Views.ViewStates.Invisible;
-                        btnSave.Visibility = Android.Views.ViewStates.Invisible;
+                        Guid DespatchDetailID = (Guid)JsonConvert.DeserializeObject<Guid>(Intent.GetStringExtra("DespatchDetailID"));
+                        DespatchDetail = PritaRia.Despatch_Detail.Load(DespatchDetailID);
 
-                        btnSearch.Click += new EventHandler(btnSearch_Click);
-                        btnSave.Click += new EventHandler(btnSave_Click);
+                        NumberPicker numLocation = FindViewById<NumberPicker>(Resource.Id.despatchpallet_location);
 
-                        numLocation.MinValue = 1;
-                        numLocation.MaxValue = 30;
+                        Button btnSearch = FindViewById<Button>(Resource.Id.btnSearch);
+                        Button btnSave = FindViewById<Button>(Resource.Id.btnSave);
 
-                        ClearData();
-                    }));
+                        this.RunOnUiThread(new Action(() =>
+                        {
+                            numLocation.Visibility = Android.Views.ViewStates.Invisible;
+                            btnSave.Visibility = Android.Views.ViewStates.Invisible;
 
-                    LoadData();
+                            btnSearch.Click += new EventHandler(btnSearch_Click);
+                            btnSave.Click += new EventHandler(btnSave_Click);
+
+                            numLocation.MinValue = 1;
+                            numLocation.MaxValue = 30;
+
+                            ClearData();
+                        }));
+
+                        LoadData();
+                    }
+                    catch (Exception exT)
+                    {
+                        this.RunOnUiThread(new Action(() =>
+                        {
+                            Android.App.AlertDialog.Builder ad = new AlertDialog.Builder(this);
+                            ad.SetTitle(Resource.String.Title_message);
+                            ad.SetMessage(string.Format("{0}{1}({2})", exT.Message, Environment.NewLine, "DespatchPalletActivity"));
+                            ad.Show();
+                        }));
+                    }
 
                     Progress.Hide();
                 }));
@@ -100,37 +113,52 @@ namespace LorlaNex.Activities.Despatch
 
                 Thread newThread = new Thread(new ThreadStart(delegate
                 {
-                    if (PritaRia.Settings.Setting("PositiveReleaseBeforeFirstPalletLoaded").ToUpper() == "TRUE")
+                    try
                     {
-                        LoadPalletToPreDespatch();
-                    }
-                    else
-                    {
-                        LoadPalletToDespatch();
-                    }
-
-                    this.RunOnUiThread(new Action(() =>
-                    {
-                        ClearData();
-
-                        ResultMode = Result.Ok;
-                        Intent ReturnIntent = new Intent();
-                        this.SetResult(ResultMode, ReturnIntent);
-
-                        if (DespatchDetail.QuantityRequired - DespatchDetail.DespatchedQuantity <= 0)
+                        if (PritaRia.Settings.Setting("PositiveReleaseBeforeFirstPalletLoaded").ToUpper() == "TRUE")
                         {
-                            Finish();
+                            LoadPalletToPreDespatch();
                         }
                         else
                         {
-                            Android.App.AlertDialog.Builder ad = new AlertDialog.Builder(this);
-                            ad.SetTitle(Resource.String.Title_Success);
-                            ad.SetMessage(Resource.String.Message_PalletLoadSuccess);
-                            ad.Show();
+                            LoadPalletToDespatch();
                         }
 
-                        Progress.Hide();
-                    }));
+                        this.RunOnUiThread(new Action(() =>
+                        {
+                            ClearData();
+
+                            ResultMode = Result.Ok;
+                            Intent ReturnIntent = new Intent();
+                            this.SetResult(ResultMode, ReturnIntent);
+
+                            if (DespatchDetail.QuantityRequired - DespatchDetail.DespatchedQuantity <= 0)
+                            {
+                                Finish();
+                            }
+                            else
+                            {
+                                Android.App.AlertDialog.Builder ad = new AlertDialog.Builder(this);
+                                ad.SetTitle(Resource.String.Title_Success);
+                                ad.SetMessage(Resource.String.Message_PalletLoadSuccess);
+                                ad.Show();
+                            }
+
+                            Progress.Hide();
+                        }));
+                    }
+                    catch (Exception exT)
+                    {
+                        this.RunOnUiThread(new Action(() =>
+                        {
+                            Android.App.AlertDialog.Builder ad = new AlertDialog.Builder(this);
+                            ad.SetTitle(Resource.String.Title_message);
+                            ad.SetMessage(string.Format("{0}{1}({2})", exT.Message, Environment.NewLine, "btnSave_Click"));
+                            ad.Show();
+
+                            Progress.Hide();
+                        }));
+                    }
                 }));
 
                 newThread.Start();
@@ -193,9 +221,7 @@ namespace LorlaNex.Activities.Despatch
                 //set the status of the despatch to READY if lines have had enough pallets added to them, otherwise leave as progress.
                 foreach (var Line in PritaRia.Despatch_Detail.List(DespatchHeader.ID))
                 {
-                    if ((Line.QuantityRequired != Line.DespatchedQuantity) ||
-                        (Line.QuantityRequired != Line.DespatchedQuantity + Pallet.CurrentQuantity &&
-                        Line.Product == Pallet.Product))
+                    if (Line.QuantityRequired > Line.DespatchedQuantity)
                     {
                         allPalletsLoaded = false;
                         break;
