@@ -60,6 +60,16 @@ namespace Tests
         }
 
         [Fact]
+        public void DetailsSayAServiceThatFails()
+        {
+            Open("buttonPalletDetails");
+            Do("type PalletDetails_Search_txtPalletNumber 1001");
+            ServiceDown();
+            Assert.Contains("-- dialog: Error | Web Service Response Error (503", Do("tap PalletDetails_Search_btnSearch"));
+            Assert.DoesNotContain("-- dialog", Do("dialog ok"));
+        }
+
+        [Fact]
         public void MoveToAColdStoreALineAndNoStock()
         {
             Open("buttonPalletMove");
@@ -98,8 +108,12 @@ namespace Tests
         public void MoveRefusesUnusablePallets(string number, string message)
         {
             Open("buttonPalletMove");
+            Do("type palletedit_search_edittext 1001");
+            Do("tap search");
             Do("type palletedit_search_edittext " + number);
-            Assert.Contains("-- dialog: Invalid operation | " + message, Do("tap search"));
+            string screen = Do("tap search");
+            Assert.Contains("-- dialog: Invalid operation | " + message, screen);
+            Assert.Contains("palletedit_movepallet_button [Button] (hidden)", screen);
         }
 
         [Fact]
@@ -126,8 +140,12 @@ namespace Tests
         public void SplitRefusesPalletsItCannotSplit(string number, string message)
         {
             Open("buttonPalletSplit");
+            Do("type txtPalletSplit_PalletNumber 1001");
+            Do("tap btnPalletSplit_Search");
             Do("type txtPalletSplit_PalletNumber " + number);
-            Assert.Contains("-- dialog: " + message, Do("tap btnPalletSplit_Search"));
+            string screen = Do("tap btnPalletSplit_Search");
+            Assert.Contains("-- dialog: " + message, screen);
+            Assert.Contains("btnPalletSplit_Split [Button] (hidden)", screen);
         }
 
         [Fact]

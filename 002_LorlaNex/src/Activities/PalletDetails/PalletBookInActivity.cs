@@ -110,6 +110,8 @@ namespace LorlaNex.Activities.PalletDetails
                                     builder.SetTitle(Resource.String.Status_VerifyFail);
                                     builder.SetMessage(Resource.String.Message_PalletPrevioslyVerified);
                                     builder.Show();
+
+                                    ClearData();
                                 });
                                 return;
                             }
@@ -188,6 +190,10 @@ namespace LorlaNex.Activities.PalletDetails
                                 else if (Pallet.Production != Guid.Empty)
                                 {
                                     lblSupplier.Text = string.Format("{0}: {1}", GetString(Resource.String.BatchNumber), Order.Number);
+                                }
+                                else
+                                {
+                                    lblSupplier.Text = string.Empty;
                                 }
 
                                 if (ColdStore != null)
@@ -275,66 +281,72 @@ namespace LorlaNex.Activities.PalletDetails
                     {
                         ProgressScreen Progress = new ProgressScreen(this);
                         Progress.Show(GetString(Resource.String.Message_SearchForPallet), GetString(Resource.String.StatusLoading));
-                        try
+
+                        System.Threading.Thread thread = new System.Threading.Thread(delegate ()
                         {
-                            Console.WriteLine("SAVE POS 2");
-
-                            //Update Pallet...
-
-                            Pallet.CurrentQuantity = ActulQuantity;
-
-                            Pallet.SecondClass = chkSecondClass.Checked;
-                            Pallet.BookedInDate = PritaRia.WELTERA_Functions.CurrentDateTime();
-
-                            Pallet.Status = PritaRia.Status.Load("ONSTOCK", "Pallet").ID;
-
-                            Pallet.Save(CurrentUser);
-                            Pallet.Log(CurrentUser, string.Format(GetString(Resource.String.Message_BookInActual), Pallet.CurrentQuantity, Pallet.OriginalQuanity), GetString(Resource.String.BookedInOnStock));
-
-                            Console.WriteLine("SAVE POS 3");
-
-                            PritaRia.Pallet_Source Source = new PritaRia.Pallet_Source();
-                            PritaRia.Consignment Consignment = PritaRia.Consignment.Load(Pallet.ConsignmentHeader);
-
-                            Console.WriteLine("SAVE POS 4");
-
-                            Source.Pallet = Pallet.ID;
-                            Source.RawPallet = Pallet.ID;
-                            Source.Percentage = 100;
-                            Source.Supplier = Consignment.Supplier;
-
-                            Source.Save(CurrentUser);
-
-                            Console.WriteLine("SAVE POS 5");
-
-                            //Print Label
-
-                            Classes.Printer.Print(Pallet);
-
-                            Console.WriteLine("SAVE POS 6");
-
-                            RunOnUiThread(delegate ()
+                            try
                             {
-                                Toast toast = Toast.MakeText(this, string.Format(GetString(Resource.String.Message_BookInSuccess), Pallet.Number.ToString()), ToastLength.Long);
-                                toast.Show();
+                                Console.WriteLine("SAVE POS 2");
 
-                                Finish();
-                            });
-                        }
-                        catch (Exception ex)
-                        {
-                            RunOnUiThread(delegate ()
+                                //Update Pallet...
+
+                                Pallet.CurrentQuantity = ActulQuantity;
+
+                                Pallet.SecondClass = chkSecondClass.Checked;
+                                Pallet.BookedInDate = PritaRia.WELTERA_Functions.CurrentDateTime();
+
+                                Pallet.Status = PritaRia.Status.Load("ONSTOCK", "Pallet").ID;
+
+                                Pallet.Save(CurrentUser);
+                                Pallet.Log(CurrentUser, string.Format(GetString(Resource.String.Message_BookInActual), Pallet.CurrentQuantity, Pallet.OriginalQuanity), GetString(Resource.String.BookedInOnStock));
+
+                                Console.WriteLine("SAVE POS 3");
+
+                                PritaRia.Pallet_Source Source = new PritaRia.Pallet_Source();
+                                PritaRia.Consignment Consignment = PritaRia.Consignment.Load(Pallet.ConsignmentHeader);
+
+                                Console.WriteLine("SAVE POS 4");
+
+                                Source.Pallet = Pallet.ID;
+                                Source.RawPallet = Pallet.ID;
+                                Source.Percentage = 100;
+                                Source.Supplier = Consignment.Supplier;
+
+                                Source.Save(CurrentUser);
+
+                                Console.WriteLine("SAVE POS 5");
+
+                                //Print Label
+
+                                Classes.Printer.Print(Pallet);
+
+                                Console.WriteLine("SAVE POS 6");
+
+                                RunOnUiThread(delegate ()
+                                {
+                                    Toast toast = Toast.MakeText(this, string.Format(GetString(Resource.String.Message_BookInSuccess), Pallet.Number.ToString()), ToastLength.Long);
+                                    toast.Show();
+
+                                    Finish();
+                                });
+                            }
+                            catch (Exception ex)
                             {
-                                AlertDialog.Builder builder = new AlertDialog.Builder(this);
-                                builder.SetTitle(Resource.String.Error);
-                                builder.SetMessage(string.Format("{0}{1}({2})", ex.Message, System.Environment.NewLine, "btnSave_Click(Inner)"));
-                                builder.Show();
-                            });
-                        }
-                        finally
-                        {
-                            Progress.Hide();
-                        }
+                                RunOnUiThread(delegate ()
+                                {
+                                    AlertDialog.Builder builder = new AlertDialog.Builder(this);
+                                    builder.SetTitle(Resource.String.Error);
+                                    builder.SetMessage(string.Format("{0}{1}({2})", ex.Message, System.Environment.NewLine, "btnSave_Click(Inner)"));
+                                    builder.Show();
+                                });
+                            }
+                            finally
+                            {
+                                Progress.Hide();
+                            }
+                        });
+
+                        thread.Start();
                     }
                     else
                     {

@@ -128,20 +128,38 @@ namespace LorlaNex.Activities.PalletDetails
 
                 new Thread(new ThreadStart(delegate
                 {
-                    int PalletNumber = 0;
-
-                    EditText txtPalletNumber = FindViewById<EditText>(Resource.Id.PalletDetails_Search_txtPalletNumber);
-
-                    // Get the available filter options from the screen and make sure they meet the validation rules.
-                    if (int.TryParse(txtPalletNumber.Text, out PalletNumber))
+                    try
                     {
-                        // Attempt to load the pallet into memory
-                        Pallet = Pallet.Load(PalletNumber);
+                        int PalletNumber = 0;
 
-                        if (Pallet.ID == Guid.Empty)
+                        EditText txtPalletNumber = FindViewById<EditText>(Resource.Id.PalletDetails_Search_txtPalletNumber);
+
+                        // Get the available filter options from the screen and make sure they meet the validation rules.
+                        if (int.TryParse(txtPalletNumber.Text, out PalletNumber))
                         {
-                            // Could not find the pallet requested, so let the screen know.
+                            // Attempt to load the pallet into memory
+                            Pallet = Pallet.Load(PalletNumber);
 
+                            if (Pallet.ID == Guid.Empty)
+                            {
+                                // Could not find the pallet requested, so let the screen know.
+
+                                RunOnUiThread(new Action(delegate
+                                {
+                                    AlertDialog.Builder builder = new AlertDialog.Builder(this);
+                                    builder.SetTitle(Resource.String.DataLookUp_NoPallet_Title);
+                                    builder.SetMessage(Resource.String.DataLookUp_NoPallet_Message);
+                                    builder.Show();
+                                }));
+                            }
+                            else
+                            {
+                                LoadDetails();
+                            }
+                        }
+                        else
+                        {
+                            // Something went wrong with the entered data, so let the screen know.
                             RunOnUiThread(new Action(delegate
                             {
                                 AlertDialog.Builder builder = new AlertDialog.Builder(this);
@@ -150,28 +168,23 @@ namespace LorlaNex.Activities.PalletDetails
                                 builder.Show();
                             }));
                         }
-                        else
+
+                        RunOnUiThread(new Action(delegate
                         {
-                            LoadDetails();
-                        }
+                            // Clear the Pallet Number from the screen
+                            txtPalletNumber.Text = string.Empty;
+                        }));
                     }
-                    else
+                    catch (Exception er)
                     {
-                        // Something went wrong with the entered data, so let the screen know.
                         RunOnUiThread(new Action(delegate
                         {
                             AlertDialog.Builder builder = new AlertDialog.Builder(this);
-                            builder.SetTitle(Resource.String.DataLookUp_NoPallet_Title);
-                            builder.SetMessage(Resource.String.DataLookUp_NoPallet_Message);
+                            builder.SetTitle(Resource.String.alert_title_error);
+                            builder.SetMessage(string.Format("{0}{1}({2})", er.Message, System.Environment.NewLine, "btnSearch_Click"));
                             builder.Show();
                         }));
                     }
-
-                    RunOnUiThread(new Action(delegate
-                    {
-                        // Clear the Pallet Number from the screen
-                        txtPalletNumber.Text = string.Empty;
-                    }));
 
                     Progress.Hide();
 

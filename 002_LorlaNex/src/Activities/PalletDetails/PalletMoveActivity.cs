@@ -116,6 +116,7 @@ namespace LorlaNex.Activities.PalletDetails
                                     builder.SetTitle(Resource.String.invalid_operation_title);
                                     builder.SetMessage(Resource.String.pallet_edit_notfound_message);
                                     builder.Show();
+                                    this.ClearData();
                                 }   );
                                 return;
                             }
@@ -159,13 +160,14 @@ namespace LorlaNex.Activities.PalletDetails
                                 {
                                     Line = Production_Line.Load(this.Pallet.ProductionLine);
                                 }
+                                this.lstColdStores = ColdStore.List(true);
+                                this.lstProductionLines = Production_Line.List(true);
                                 RunOnUiThread(delegate() 
                                 {
                                     btnMovePallet.Visibility = ViewStates.Visible;
                                     spnLocationLines.Visibility = ViewStates.Visible;
                                     spnLocationStores.Visibility = ViewStates.Visible;
                                     // cold stores...
-                                    this.lstColdStores = ColdStore.List(true);
                                     List<string> lstColdStoresItems = new List<string>();
                                     lstColdStoresItems.Add(GetString(Resource.String.select_cold_store));
                                     foreach (ColdStore.ListItem itm in this.lstColdStores)
@@ -182,7 +184,6 @@ namespace LorlaNex.Activities.PalletDetails
                                         spnLocationStores.SetSelection(intIdx + 1);
                                     }
                                     // production lines...
-                                    this.lstProductionLines = Production_Line.List(true);
                                     List<string> lstProductionLinesItems = new List<string>();
                                     lstProductionLinesItems.Add(GetString(Resource.String.select_production_line));
                                     foreach (Production_Line.ListItem itm in this.lstProductionLines)
@@ -210,6 +211,10 @@ namespace LorlaNex.Activities.PalletDetails
                                     else if (Order != null)
                                     {
                                         lblSupplier.Text = string.Format("{0}: {1}", this.Resources.GetString(Resource.String.palletedit_order), Order.Number);
+                                    }
+                                    else
+                                    {
+                                        lblSupplier.Text = string.Empty;
                                     }
                                     if (ColdStore != null)
                                     {

@@ -111,6 +111,7 @@ namespace LorlaNex.Activities.PalletDetails
                                     Alert1.SetTitle(Resource.String.alert_title_information);
                                     Alert1.SetMessage(Resource.String.alert_msg_palletsplit_palletnotfound);
                                     Alert1.Show();
+                                    ClearData();
                                 });
                                 return;
                             }
@@ -184,6 +185,10 @@ namespace LorlaNex.Activities.PalletDetails
                                     else if (Pallet.Production != Guid.Empty)
                                     {
                                         lblSupplier.Text = $"{GetString(Resource.String.generic_orderno)}: {Order.Number}";
+                                    }
+                                    else
+                                    {
+                                        lblSupplier.Text = string.Empty;
                                     }
 
                                     if (ColdStore != null)
