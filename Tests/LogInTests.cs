@@ -82,6 +82,9 @@ namespace Tests
             Refused("Permission denied | This user is not a supervisor");
             Do("type txtSupervisorUsername sam.super");
             Do("type txtSupervisorPassword Super123");
+            ServiceDown();
+            Refused("Error | Web Service Response Error (503");
+            PritaRia.Database_Connection.WebServiceURI = Server.Address;
             Assert.StartsWith("== (home) ==", Do("tap btnSubmitSupervisorOverride"));
             Assert.Equal(Result.Ok, Phone.LastResult.Code);
             Assert.Equal("sam.super", Phone.LastResult.Data.GetStringExtra("AuthorisingUser"));

@@ -121,30 +121,45 @@ namespace LorlaNex
                     {
                         try
                         {
-                            this.CurrentUser = PritaRia.User.Load(txtUsername.Text);
-                        }
-                        catch (Exception ex)
-                        {
-                            this.CurrentUser = null;
-                            string ErrorMessage = ex.Message;
-                        }
-                        if (this.CurrentUser != null && this.CurrentUser.ID != System.Guid.Empty)
-                        {
-                            MiteMex.User androidUser = new MiteMex.User(this.CurrentUser.ID);
-                            bool isPasswordValid = androidUser.ValidatePassword(txtPassword.Text);
-
-                            if (isPasswordValid)
+                            try
                             {
-                                Intent manualSync = new Intent(this, typeof(LorlaNex.Activities.MainMenuActivity));
-                                manualSync.PutExtra("CurrentUser", JsonConvert.SerializeObject(this.CurrentUser));
-                                this.StartActivity(manualSync);
+                                this.CurrentUser = PritaRia.User.Load(txtUsername.Text);
+                            }
+                            catch (Exception ex)
+                            {
                                 this.CurrentUser = null;
-                                this.RunOnUiThread(() =>
+                                string ErrorMessage = ex.Message;
+                                if (!ErrorMessage.ToUpper().Contains("UNKNOWN USER"))
+                                    throw;
+                            }
+                            if (this.CurrentUser != null && this.CurrentUser.ID != System.Guid.Empty)
+                            {
+                                MiteMex.User androidUser = new MiteMex.User(this.CurrentUser.ID);
+                                bool isPasswordValid = androidUser.ValidatePassword(txtPassword.Text);
+
+                                if (isPasswordValid)
                                 {
-                                    txtUsername.Text = string.Empty;
-                                    txtPassword.Text = string.Empty;
-                                });
-                                this.RunOnUiThread(() => Toast.MakeText(this, Resource.String.LoginSuccess, ToastLength.Long).Show());
+                                    Intent manualSync = new Intent(this, typeof(LorlaNex.Activities.MainMenuActivity));
+                                    manualSync.PutExtra("CurrentUser", JsonConvert.SerializeObject(this.CurrentUser));
+                                    this.StartActivity(manualSync);
+                                    this.CurrentUser = null;
+                                    this.RunOnUiThread(() =>
+                                    {
+                                        txtUsername.Text = string.Empty;
+                                        txtPassword.Text = string.Empty;
+                                    });
+                                    this.RunOnUiThread(() => Toast.MakeText(this, Resource.String.LoginSuccess, ToastLength.Long).Show());
+                                }
+                                else
+                                {
+                                    this.RunOnUiThread(() =>
+                                    {
+                                        AlertDialog.Builder b = new AlertDialog.Builder(this);
+                                        b.SetTitle(Resource.String.InvalidCredentialsTitle);
+                                        b.SetMessage(Resource.String.InvalidCredentialsMessage);
+                                        b.Show();
+                                    });
+                                }
                             }
                             else
                             {
@@ -157,18 +172,18 @@ namespace LorlaNex
                                 });
                             }
                         }
-                        else
+                        catch (Exception ex)
                         {
                             this.RunOnUiThread(() =>
                             {
-                                AlertDialog.Builder b = new AlertDialog.Builder(this);
-                                b.SetTitle(Resource.String.InvalidCredentialsTitle);
-                                b.SetMessage(Resource.String.InvalidCredentialsMessage);
-                                b.Show();
+                                AlertDialog.Builder d = new AlertDialog.Builder(this);
+                                d.SetTitle(Resource.String.GeneralError);
+                                d.SetMessage(string.Format("{0}{1}({2})", ex.Message, System.Environment.NewLine, "btnLogIn_Click"));
+                                d.Show();
                             });
                         }
 
-                        this.RunOnUiThread(() => Progress.Hide());
+                        this.RunOnUiThread(() => Progress.Dismiss());
                     })).Start();
                 }
             }
@@ -198,7 +213,7 @@ namespace LorlaNex
                         }
                         else
                         {
-                            OnCreate(new Bundle());
+                            this.RunOnUiThread(() => OnCreate(new Bundle()));
                             Progress.Hide();
                         }
                     })).Start();

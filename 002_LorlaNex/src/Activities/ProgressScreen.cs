@@ -33,7 +33,7 @@ namespace LorlaNex.Activities
         {
             try
             {
-                dialog.Hide();
+                ((Activity)LocalContext).RunOnUiThread(() => dialog.Hide());
             }
             catch
             {

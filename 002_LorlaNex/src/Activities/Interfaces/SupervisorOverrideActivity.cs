@@ -63,95 +63,111 @@ namespace LorlaNex.Activities.Interfaces
 
                 new System.Threading.Thread(new System.Threading.ThreadStart(delegate
                 {
-                    var txtSupervisorUsername = FindViewById<EditText>(Resource.Id.txtSupervisorUsername);
-                    var txtSupervisorPassword = FindViewById<EditText>(Resource.Id.txtSupervisorPassword);
-                    var txtSupervisorOverrideReason = FindViewById<EditText>(Resource.Id.txtSupervisorOverrideReason);
-
-                    if (txtSupervisorOverrideReason.Text.Trim() == string.Empty)
+                    try
                     {
-                        Progress.Hide();
-                        RunOnUiThread(() =>
-                        {
-                            AlertDialog.Builder Alert1 = new AlertDialog.Builder(this);
-                            Alert1.SetTitle(Resource.String.alert_title_unknown);
-                            Alert1.SetMessage(GetString(Resource.String.alert_title_unknown_supervisoroverridereason));
-                            Alert1.Show();
-                        });
-                        return;
-                    }
+                        var txtSupervisorUsername = FindViewById<EditText>(Resource.Id.txtSupervisorUsername);
+                        var txtSupervisorPassword = FindViewById<EditText>(Resource.Id.txtSupervisorPassword);
+                        var txtSupervisorOverrideReason = FindViewById<EditText>(Resource.Id.txtSupervisorOverrideReason);
 
-                    User user = null;
-
-                    if (txtSupervisorUsername.Text.Trim() != string.Empty && txtSupervisorPassword.Text.Trim() != string.Empty)
-                    {
-                        try
+                        if (txtSupervisorOverrideReason.Text.Trim() == string.Empty)
                         {
-                            user = User.Load(txtSupervisorUsername.Text);
-                        }
-                        catch (Exception ex)
-                        {
-                            if (ex.Message.ToUpper().Contains("UNKNOWN USER"))
+                            Progress.Hide();
+                            RunOnUiThread(() =>
                             {
-                                RunOnUiThread(() =>
-                                {
-                                    AlertDialog.Builder Alert = new AlertDialog.Builder(this);
-                                    Alert.SetTitle(Resource.String.alert_title_unknown);
-                                    Alert.SetMessage(GetString(Resource.String.alert_msg_unknown_username_or_password));
-                                    Alert.Show();
-                                });
-                            }
-                            else
-                                throw;
+                                AlertDialog.Builder Alert1 = new AlertDialog.Builder(this);
+                                Alert1.SetTitle(Resource.String.alert_title_unknown);
+                                Alert1.SetMessage(GetString(Resource.String.alert_title_unknown_supervisoroverridereason));
+                                Alert1.Show();
+                            });
+                            return;
                         }
-                    }
 
-                    bool authenticated = true;
-                    if (user == null || user.ID == Guid.Empty)
-                    {
-                        authenticated = false;
-                    }
-                    else
-                    {
-                        var adminUserAndroid = new MiteMex.User(user.ID);
-                        bool valid = adminUserAndroid.ValidatePassword(txtSupervisorPassword.Text);
-                        if (!valid)
-                            authenticated = false;
-                    }
+                        User user = null;
 
-                    if (!authenticated)
-                    {
-                        Progress.Hide();
-                        RunOnUiThread(() =>
+                        if (txtSupervisorUsername.Text.Trim() != string.Empty && txtSupervisorPassword.Text.Trim() != string.Empty)
                         {
-                            AlertDialog.Builder Alert = new AlertDialog.Builder(this);
-                            Alert.SetTitle(Resource.String.alert_title_unknown);
-                            Alert.SetMessage(GetString(Resource.String.alert_msg_unknown_username_or_password));
-                            Alert.Show();
-                        });
-                    }
-                    else
-                    {
-                        if (!user.Roles.Contains("SUPERVISOR") && !user.Roles.Contains("ADMIN"))
+                            try
+                            {
+                                user = User.Load(txtSupervisorUsername.Text);
+                            }
+                            catch (Exception ex)
+                            {
+                                if (ex.Message.ToUpper().Contains("UNKNOWN USER"))
+                                {
+                                    RunOnUiThread(() =>
+                                    {
+                                        AlertDialog.Builder Alert = new AlertDialog.Builder(this);
+                                        Alert.SetTitle(Resource.String.alert_title_unknown);
+                                        Alert.SetMessage(GetString(Resource.String.alert_msg_unknown_username_or_password));
+                                        Alert.Show();
+                                    });
+                                    Progress.Hide();
+                                    return;
+                                }
+                                else
+                                    throw;
+                            }
+                        }
+
+                        bool authenticated = true;
+                        if (user == null || user.ID == Guid.Empty)
+                        {
+                            authenticated = false;
+                        }
+                        else
+                        {
+                            var adminUserAndroid = new MiteMex.User(user.ID);
+                            bool valid = adminUserAndroid.ValidatePassword(txtSupervisorPassword.Text);
+                            if (!valid)
+                                authenticated = false;
+                        }
+
+                        if (!authenticated)
                         {
                             Progress.Hide();
                             RunOnUiThread(() =>
                             {
                                 AlertDialog.Builder Alert = new AlertDialog.Builder(this);
-                                Alert.SetTitle(Resource.String.alert_title_permission);
-                                Alert.SetMessage(GetString(Resource.String.alert_msg_permission_notsupervisor));
+                                Alert.SetTitle(Resource.String.alert_title_unknown);
+                                Alert.SetMessage(GetString(Resource.String.alert_msg_unknown_username_or_password));
                                 Alert.Show();
                             });
                         }
                         else
                         {
-                            var i = new Intent();
-                            i.PutExtra("AuthorisingUser", user.Username.ToString());
-                            i.PutExtra("Reason", txtSupervisorOverrideReason.Text);
-                            SetResult(Result.Ok, i);
+                            if (!user.Roles.Contains("SUPERVISOR") && !user.Roles.Contains("ADMIN"))
+                            {
+                                Progress.Hide();
+                                RunOnUiThread(() =>
+                                {
+                                    AlertDialog.Builder Alert = new AlertDialog.Builder(this);
+                                    Alert.SetTitle(Resource.String.alert_title_permission);
+                                    Alert.SetMessage(GetString(Resource.String.alert_msg_permission_notsupervisor));
+                                    Alert.Show();
+                                });
+                            }
+                            else
+                            {
+                                var i = new Intent();
+                                i.PutExtra("AuthorisingUser", user.Username.ToString());
+                                i.PutExtra("Reason", txtSupervisorOverrideReason.Text);
+                                SetResult(Result.Ok, i);
 
-                            Progress.Hide();
-                            Finish();
+                                Progress.Hide();
+                                Finish();
+                            }
                         }
+                    }
+                    catch (Exception ex)
+                    {
+                        Progress.Hide();
+                        RunOnUiThread(() =>
+                        {
+                            AlertDialog.Builder Alert = new AlertDialog.Builder(this);
+                            Alert.SetTitle(Resource.String.alert_title_error);
+                            Alert.SetMessage(ex.Message + Environment.NewLine + "(" + "BtnSubmit_Click" + ")");
+                            Alert.Show();
+                        });
                     }
                 })).Start();
             }
