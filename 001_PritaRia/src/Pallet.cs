@@ -273,7 +273,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     try
                     {
@@ -318,7 +318,7 @@ namespace PritaRia
                 LastModifiedBy = User.ID;
                 DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(this), DataTransfer_Web.DataType.JSon, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     try
                     {
@@ -381,7 +381,7 @@ namespace PritaRia
                 string Path = "/Pallet/Log/";
                 DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(mLog), DataTransfer_Web.DataType.JSon, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                 }
                 else
@@ -421,7 +421,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     try
                     {
@@ -476,7 +476,7 @@ namespace PritaRia
 
                 try
                 {
-                    if (pResponse.Status != 200) throw new Exception(pResponse.Message);
+                    if (pResponse.Status != System.Net.HttpStatusCode.OK) throw new Exception(pResponse.Message);
                     pResult = JsonConvert.DeserializeObject<Pallet>(pResponse.Data);
                 }
                 catch (Exception)

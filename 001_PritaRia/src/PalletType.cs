@@ -89,7 +89,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     pPalletType = JsonConvert.DeserializeObject<PalletType>(pResponse.Data);
                 }

@@ -81,7 +81,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     /* Deseralise data*/
                     pPallet_Source = JsonConvert.DeserializeObject<Pallet_Source>(pResponse.Data);
@@ -112,7 +112,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(this), DataTransfer_Web.DataType.JSon, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     Pallet_Source update = JsonConvert.DeserializeObject<Pallet_Source>(pResponse.Data);
                     this.ID = update.ID;

@@ -98,7 +98,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     pPallet_Temperature_Alert = JsonConvert.DeserializeObject<Pallet_Temperature_Alert>(pResponse.Data);
                 }

@@ -81,7 +81,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     pPreDespatch_Header = JsonConvert.DeserializeObject<PreDespatch_Header>(pResponse.Data);
                 }
@@ -112,7 +112,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     pPreDespatch_Header = JsonConvert.DeserializeObject<PreDespatch_Header>(pResponse.Data);
                 }

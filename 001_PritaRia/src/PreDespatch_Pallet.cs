@@ -59,7 +59,7 @@ namespace PritaRia
 
                 DataTransfer_Web.Response pResponse = pProxyDT.GetData(Route, pVariables, "API-KEY-PLACEHOLDER");
 
-                if (pResponse.Status == 200)
+                if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
                     pPreDespatch_Pallet = JsonConvert.DeserializeObject<PreDespatch_Pallet>(pResponse.Data);
                 }

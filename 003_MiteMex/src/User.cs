@@ -106,7 +106,7 @@ namespace MiteMex
 
                 DataTransfer_Web data = new DataTransfer_Web(Database_Connection.WebServiceURI);
                 DataTransfer_Web.Response response = data.GetData("/User/VerifyPassword", dict, "SERVICE_KEY_PLACEHOLDER");
-                if ((int)response.Status == 200) // Success
+                if (response.Status == System.Net.HttpStatusCode.OK)
                 {
                     bool retVal = JsonConvert.DeserializeObject<bool>(response.Data);
                     return retVal;

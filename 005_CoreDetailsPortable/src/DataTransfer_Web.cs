@@ -24,7 +24,7 @@ namespace Core_Details_Portable
         }
 
         /// <summary>
-        /// An HTTP status that compares with a number or with HttpStatusCode.
+        /// An HTTP status that compares with HttpStatusCode and shows as its number.
         /// </summary>
         public struct StatusCode : IEquatable<StatusCode>
         {
@@ -32,9 +32,7 @@ namespace Core_Details_Portable
 
             public StatusCode(int code) { Code = code; }
 
-            public static implicit operator StatusCode(int code) => new StatusCode(code);
             public static implicit operator StatusCode(HttpStatusCode code) => new StatusCode((int)code);
-            public static explicit operator int(StatusCode status) => status.Code;
             public static bool operator ==(StatusCode a, StatusCode b) => a.Code == b.Code;
             public static bool operator !=(StatusCode a, StatusCode b) => a.Code != b.Code;
             public bool Equals(StatusCode other) => Code == other.Code;
