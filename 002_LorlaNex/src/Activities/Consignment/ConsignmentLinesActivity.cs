@@ -66,7 +66,7 @@ namespace LorlaNex.Activities.Consignment
 
                 foreach (PritaRia.Consignment_Detail.ListItem Line in colLines)
                 {
-                    if ((Decimal)Line.Quantity > Line.Received)
+                    if (Line.Quantity > Line.Received)
                     {
                         lstConsignmentLines.Add(new MiteMex.Adapter.TwoLineData(Line.ID, Line.ProductName,
                         GetString(Resource.String.Strap_Quantity) + " " + Line.Quantity + " | " + GetString(Resource.String.Strap_Received) + " " + Line.Received));

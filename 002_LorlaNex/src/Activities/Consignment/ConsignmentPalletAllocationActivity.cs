@@ -155,7 +155,7 @@ namespace LorlaNex.Activities.Consignment
                         pallet.OriginalQuanity = decQty;
                         pallet.CurrentQuantity = decQty;
 
-                        if (NewAllocatedTotal != (decimal)TrayTotal)
+                        if (NewAllocatedTotal != TrayTotal)
                         {
                             RunOnUiThread(() =>
                             {

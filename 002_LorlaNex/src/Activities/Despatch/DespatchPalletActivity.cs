@@ -43,7 +43,7 @@ namespace LorlaNex.Activities.Despatch
                 {
                     try
                     {
-                        Guid DespatchDetailID = (Guid)JsonConvert.DeserializeObject<Guid>(Intent.GetStringExtra("DespatchDetailID"));
+                        Guid DespatchDetailID = JsonConvert.DeserializeObject<Guid>(Intent.GetStringExtra("DespatchDetailID"));
                         DespatchDetail = PritaRia.Despatch_Detail.Load(DespatchDetailID);
 
                         NumberPicker numLocation = FindViewById<NumberPicker>(Resource.Id.despatchpallet_location);
@@ -176,7 +176,7 @@ namespace LorlaNex.Activities.Despatch
         {
             try
             {
-                PritaRia.PreDespatch_Header PDH = PritaRia.PreDespatch_Header.Create(CurrentUser, DespatchHeader);
+                PritaRia.PreDespatch_Header.Create(CurrentUser, DespatchHeader);
             }
             catch (Exception ex)
             {
