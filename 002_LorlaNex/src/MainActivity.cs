@@ -139,9 +139,9 @@ namespace LorlaNex
 
                                 if (isPasswordValid)
                                 {
-                                    Intent manualSync = new Intent(this, typeof(LorlaNex.Activities.MainMenuActivity));
-                                    manualSync.PutExtra("CurrentUser", JsonConvert.SerializeObject(this.CurrentUser));
-                                    this.StartActivity(manualSync);
+                                    Intent mainMenu = new Intent(this, typeof(LorlaNex.Activities.MainMenuActivity));
+                                    mainMenu.PutExtra("CurrentUser", JsonConvert.SerializeObject(this.CurrentUser));
+                                    this.StartActivity(mainMenu);
                                     this.CurrentUser = null;
                                     this.RunOnUiThread(() =>
                                     {

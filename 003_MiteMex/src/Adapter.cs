@@ -30,12 +30,12 @@ namespace MiteMex
 
     public class TwoLineListAdapter : BaseAdapter<Adapter.TwoLineData>
     {
-        private readonly List<Adapter.TwoLineData> _recentScans;
+        private readonly List<Adapter.TwoLineData> _rows;
         private readonly Activity _activity;
 
-        public TwoLineListAdapter(Activity activity, IEnumerable<Adapter.TwoLineData> recentScans)
+        public TwoLineListAdapter(Activity activity, IEnumerable<Adapter.TwoLineData> rows)
         {
-            _recentScans = recentScans.ToList();
+            _rows = rows.ToList();
             _activity = activity;
         }
 
@@ -46,25 +46,25 @@ namespace MiteMex
 
         public override Adapter.TwoLineData this[int index]
         {
-            get { return _recentScans[index]; }
+            get { return _rows[index]; }
         }
 
         public override int Count
         {
-            get { return _recentScans.Count; }
+            get { return _rows.Count; }
         }
 
         public override Android.Views.View GetView(int position, Android.Views.View convertView, Android.Views.ViewGroup parent)
         {
             var view = convertView ?? _activity.LayoutInflater.Inflate(Android.Resource.Layout.SimpleListItem2, null);
             
-            var log = _recentScans[position];
-            view.Tag = log.ID.ToString();
+            var row = _rows[position];
+            view.Tag = row.ID.ToString();
             Android.Widget.TextView tvText1 = view.FindViewById<Android.Widget.TextView>(Android.Resource.Id.Text1);
-            tvText1.Text = string.Format("{0}", log.Title);
+            tvText1.Text = string.Format("{0}", row.Title);
 
             Android.Widget.TextView tvText2 = view.FindViewById<Android.Widget.TextView>(Android.Resource.Id.Text2);
-            tvText2.Text = string.Format("{0}", log.SubTitle);
+            tvText2.Text = string.Format("{0}", row.SubTitle);
 
             return view;
         }

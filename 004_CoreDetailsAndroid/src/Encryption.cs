@@ -131,20 +131,20 @@ namespace Core_Details_Android
         /// </summary>
         public string TripleDES_Encrypt(string Key)
         {
-            TripleDESCryptoServiceProvider myRijndael = null;
+            TripleDESCryptoServiceProvider tripleDes = null;
             string EncryptString = "";
 
             byte[] myIV = { 18, 68, 22, 238, 136, 21, 221, 65 };
 
             try
             {
-                myRijndael = new TripleDESCryptoServiceProvider();
+                tripleDes = new TripleDESCryptoServiceProvider();
 
-                myRijndael.Key = System.Security.Cryptography.MD5.HashData(Encoding.Default.GetBytes(Key));
-                myRijndael.Mode = CipherMode.CBC;
-                myRijndael.IV = myIV;
+                tripleDes.Key = System.Security.Cryptography.MD5.HashData(Encoding.Default.GetBytes(Key));
+                tripleDes.Mode = CipherMode.CBC;
+                tripleDes.IV = myIV;
 
-                using ICryptoTransform encryptor = myRijndael.CreateEncryptor();
+                using ICryptoTransform encryptor = tripleDes.CreateEncryptor();
                 byte[] plainText = Encoding.UTF8.GetBytes(Source);
                 EncryptString = Convert.ToBase64String(encryptor.TransformFinalBlock(plainText, 0, plainText.Length));
             }
@@ -154,7 +154,7 @@ namespace Core_Details_Android
             }
             finally
             {
-                myRijndael?.Dispose();
+                tripleDes?.Dispose();
             }
 
             return EncryptString;
@@ -165,20 +165,20 @@ namespace Core_Details_Android
         /// </summary>
         public string TripleDES_Decrypt(string Key)
         {
-            TripleDESCryptoServiceProvider myRijndael = null;
+            TripleDESCryptoServiceProvider tripleDes = null;
             string DecryptString = "";
 
             byte[] myIV = { 18, 68, 22, 238, 136, 21, 221, 65 };
 
             try
             {
-                myRijndael = new TripleDESCryptoServiceProvider();
+                tripleDes = new TripleDESCryptoServiceProvider();
 
-                myRijndael.Key = System.Security.Cryptography.MD5.HashData(Encoding.Default.GetBytes(Key));
-                myRijndael.Mode = CipherMode.CBC;
-                myRijndael.IV = myIV;
+                tripleDes.Key = System.Security.Cryptography.MD5.HashData(Encoding.Default.GetBytes(Key));
+                tripleDes.Mode = CipherMode.CBC;
+                tripleDes.IV = myIV;
 
-                using ICryptoTransform decryptor = myRijndael.CreateDecryptor();
+                using ICryptoTransform decryptor = tripleDes.CreateDecryptor();
                 byte[] encryptedBytes = Convert.FromBase64String(Source);
                 DecryptString = Encoding.UTF8.GetString(decryptor.TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length));
             }
@@ -192,7 +192,7 @@ namespace Core_Details_Android
             }
             finally
             {
-                myRijndael?.Dispose();
+                tripleDes?.Dispose();
             }
 
             return DecryptString;

@@ -95,9 +95,9 @@ namespace LorlaNex.Activities
         {
             try
             {
-                Intent grossActivity = new Intent(this, typeof(Activities.Consignment.ConsignmentListActivity));
-                grossActivity.PutExtra("CurrentUser", JsonConvert.SerializeObject(this.CurrentUser));
-                StartActivity(grossActivity);
+                Intent consignmentActivity = new Intent(this, typeof(Activities.Consignment.ConsignmentListActivity));
+                consignmentActivity.PutExtra("CurrentUser", JsonConvert.SerializeObject(this.CurrentUser));
+                StartActivity(consignmentActivity);
             }
             catch (Exception ex)
             {

@@ -80,36 +80,35 @@ namespace LorlaNex.Activities.Despatch
             lstDespatchLines = new Dictionary<Guid, MiteMex.Adapter.TwoLineData>();
             foreach (Despatch_Detail.ListItem DespatchDetail in lstDespatchLine)
             {
-                Despatch_Detail.ListItem D = DespatchDetail;
-                if (D.QuantityRequired > D.DespatchedQuantity)
+                if (DespatchDetail.QuantityRequired > DespatchDetail.DespatchedQuantity)
                 {
                     //only show lines thats demand is not met.
                     string Tray = string.Empty;
                     string PalletType = string.Empty;
 
-                    if (D.OrigTrayType != null)
+                    if (DespatchDetail.OrigTrayType != null)
                     {
-                        Tray = TrayType.Load(D.OrigTrayType.Value).Name;
+                        Tray = TrayType.Load(DespatchDetail.OrigTrayType.Value).Name;
                     }
                     else
                     {
                         Tray = this.GetString(Resource.String.generic_none);
                     }
 
-                    if (D.OrigPalletType != null)
+                    if (DespatchDetail.OrigPalletType != null)
                     {
-                        PalletType = PritaRia.PalletType.Load(D.OrigPalletType.Value).Name;
+                        PalletType = PritaRia.PalletType.Load(DespatchDetail.OrigPalletType.Value).Name;
                     }
                     else
                     {
                         PalletType = this.GetString(Resource.String.generic_none);
                     }
 
-                    bool QtyIsDecimal = ((string)Settings.Setting("Despatch_Qty_IsDecimal")).ToString().ToUpper() == "TRUE";
+                    bool QtyIsDecimal = Settings.Setting("Despatch_Qty_IsDecimal").ToUpper() == "TRUE";
 
                     var line = new MiteMex.Adapter.TwoLineData(
-                                    D.ID, D.ProductName, String.Format("{0}/{1} | {2} | {3}",
-                                    ((QtyIsDecimal) ? D.DespatchedQuantity : Convert.ToInt32(D.DespatchedQuantity)), ((QtyIsDecimal) ? D.QuantityRequired : Convert.ToInt32(D.QuantityRequired)),
+                                    DespatchDetail.ID, DespatchDetail.ProductName, String.Format("{0}/{1} | {2} | {3}",
+                                    ((QtyIsDecimal) ? DespatchDetail.DespatchedQuantity : Convert.ToInt32(DespatchDetail.DespatchedQuantity)), ((QtyIsDecimal) ? DespatchDetail.QuantityRequired : Convert.ToInt32(DespatchDetail.QuantityRequired)),
                                     string.Format("{0}: {1}", GetString(Resource.String.generic_input_tray), Tray),
                                     string.Format("{0}: {1}", GetString(Resource.String.generic_pallettype), PalletType)));
                     if (!lstDespatchLines.ContainsKey(line.ID))
@@ -145,11 +144,11 @@ namespace LorlaNex.Activities.Despatch
                 //get item selected at launch requestCode 1
                 Guid DespatchDetail_ID = new Guid(e.View.Tag.ToString());
 
-                Intent SubmitIntent1 = new Intent(this, typeof(DespatchPalletActivity));
-                SubmitIntent1.PutExtra("CurrentUser", JsonConvert.SerializeObject(CurrentUser));
-                SubmitIntent1.PutExtra("DespatchHeader", JsonConvert.SerializeObject(Despatch));
-                SubmitIntent1.PutExtra("DespatchDetailID", JsonConvert.SerializeObject(DespatchDetail_ID));
-                StartActivityForResult(SubmitIntent1, 1);
+                Intent DespatchPalletIntent = new Intent(this, typeof(DespatchPalletActivity));
+                DespatchPalletIntent.PutExtra("CurrentUser", JsonConvert.SerializeObject(CurrentUser));
+                DespatchPalletIntent.PutExtra("DespatchHeader", JsonConvert.SerializeObject(Despatch));
+                DespatchPalletIntent.PutExtra("DespatchDetailID", JsonConvert.SerializeObject(DespatchDetail_ID));
+                StartActivityForResult(DespatchPalletIntent, 1);
     
             }
             catch (Exception ex)

@@ -96,12 +96,12 @@ namespace LorlaNex.Activities.PalletDetails
                 {
                     try
                     {
-                        var x = 0;
+                        var PalletNumber = 0;
                         var txtPalletNumber = FindViewById<EditText>(Resource.Id.txtPalletSplit_PalletNumber);
 
-                        if (Int32.TryParse(txtPalletNumber.Text, out x))
+                        if (Int32.TryParse(txtPalletNumber.Text, out PalletNumber))
                         {
-                            Pallet = PritaRia.Pallet.Load(x);
+                            Pallet = PritaRia.Pallet.Load(PalletNumber);
 
                             if (Pallet.ID == Guid.Empty)
                             {
