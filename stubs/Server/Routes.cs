@@ -1,4 +1,4 @@
-// Stand-in for the web service: each route that 001_PritaRia and 003_MiteMex call, answered from the Store.
+// Stand-in for the web service: each route that PritaRia and MiteMex call, answered from the Store.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
