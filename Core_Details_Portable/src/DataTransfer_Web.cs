@@ -16,7 +16,7 @@ namespace Core_Details_Portable
         private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         private readonly string BaseUri;
 
-        public enum DataType { JSON, JSon = JSON }
+        public enum DataType { JSON }
 
         public static class ResponseCode
         {

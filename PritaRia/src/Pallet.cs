@@ -316,7 +316,7 @@ namespace PritaRia
                 DataTransfer_Web pProxyDT = new DataTransfer_Web(Database_Connection.WebServiceURI);
                 string Path = "/Pallet/Save/";
                 LastModifiedBy = User.ID;
-                DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(this), DataTransfer_Web.DataType.JSon, "API-KEY-PLACEHOLDER");
+                DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(this), DataTransfer_Web.DataType.JSON, "API-KEY-PLACEHOLDER");
 
                 if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
@@ -379,7 +379,7 @@ namespace PritaRia
                 Dictionary<string, string> pVariables = new Dictionary<string, string>();
                 DataTransfer_Web pProxyDT = new DataTransfer_Web(Database_Connection.WebServiceURI);
                 string Path = "/Pallet/Log/";
-                DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(mLog), DataTransfer_Web.DataType.JSon, "API-KEY-PLACEHOLDER");
+                DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(mLog), DataTransfer_Web.DataType.JSON, "API-KEY-PLACEHOLDER");
 
                 if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {

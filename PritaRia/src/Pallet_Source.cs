@@ -110,7 +110,7 @@ namespace PritaRia
                 DataTransfer_Web pProxyDT = new DataTransfer_Web(Database_Connection.WebServiceURI);
                 string Path = "/PalletSource/Save/";
 
-                DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(this), DataTransfer_Web.DataType.JSon, "API-KEY-PLACEHOLDER");
+                DataTransfer_Web.Response pResponse = pProxyDT.SendData(Path, pVariables, JsonConvert.SerializeObject(this), DataTransfer_Web.DataType.JSON, "API-KEY-PLACEHOLDER");
 
                 if (pResponse.Status == System.Net.HttpStatusCode.OK)
                 {
